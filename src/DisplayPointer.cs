@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections;
+
+public class DisplayPointer : MonoBehaviour {
+
+	public GameObject pointingArrows;
+	Transform _object;
+	bool lookat;
+	void Start () 
+	{
+		pointingArrows.SetActive(false);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Looks at the object only during the five-second window.
+		if(_object!=null && lookat)
+		this.transform.LookAt(_object.transform.position);
+	}
+
+	public void EnablePointer(Transform obj)
+	{
+		pointingArrows.SetActive(true);
+		_object = obj;
+		// Each call starts another five-second timer, and an earlier one can hide the arrows
+		// early.
+		StartCoroutine("directToward");
+
+	}
+	IEnumerator directToward()
+	{
+		lookat = true;
+		yield return new  WaitForSeconds(5f);
+		lookat = false;
+		pointingArrows.SetActive(false);
+	}
+}

@@ -1,0 +1,101 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Garage button that shows a random car picture and, while GameConstants.ShowNewxCarBlip is set,
+/// adds an exclamation-mark badge as a child.
+/// </summary>
+public class GarageButtons : MonoBehaviour {
+	public Sprite[] cars;
+	public Image carImage;
+	[HideInInspector]
+	public GameObject SpawnerBlip;
+	Texture2D NewCarSprite;
+
+
+	void Start () {
+		// Integer Random.Range excludes the upper bound, so this loads a Resources texture named
+		// "1" to "5".
+		carImage.sprite=GetSpriteFromResources(UnityEngine.Random.Range(1,6).ToString());
+
+		Color purpleColor = new Color();
+
+		purpleColor = Color.white;
+		
+		Button tempBtn = GetComponent<Button> ();
+
+		// ColorBlock is a struct, so the edited copy must be assigned back for the white pressed
+		// colour to apply.
+		ColorBlock parentColors = tempBtn.colors;
+		parentColors.pressedColor = Color.white;
+		tempBtn.colors = parentColors;
+
+
+		// The parent gets the same colours, so it also stays white when pressed; a Button must
+		// exist on the parent.
+		Button parentBtn = transform.parent.GetComponent<Button> ();
+		parentBtn.colors = parentColors;
+		if (GameConstants.ShowNewxCarBlip && SpawnerBlip == null) {
+			SpawnerBlip=new GameObject("SpawnerBlip");
+			SpawnerBlip.AddComponent<RectTransform>();
+			SpawnerBlip.transform.parent=transform;
+			SpawnerBlip.GetComponent<RectTransform>().localScale=new Vector2(0.4125f,0.4125f);
+			SpawnerBlip.AddComponent<RawImage>();
+			GetSpriteFromResources();
+			SpawnerBlip.GetComponent<RawImage>().texture=NewCarSprite;
+		}
+		else if(!GameConstants.ShowNewxCarBlip)
+		{
+			HideBlips();
+		}
+
+	}
+
+	public void HideBlips()
+	{
+		if (SpawnerBlip != null)
+			SpawnerBlip.SetActive(false);
+	}
+
+	public void OnEnable()
+	{
+		// The badge is only created while GetLatestUnlockedCar2() is below 31, and an existing
+		// badge is reused, never duplicated.
+		if (GameConstants.ShowNewxCarBlip && CarAndLevelUnlockManager.instance.GetLatestUnlockedCar2()<31) {
+			if(SpawnerBlip==null)
+			{
+				
+				SpawnerBlip=new GameObject("SpawnerBlip");
+				SpawnerBlip.AddComponent<RectTransform>();
+				SpawnerBlip.transform.parent=transform;
+				SpawnerBlip.GetComponent<RectTransform>().localScale=new Vector2(0.4125f,0.4125f);
+				SpawnerBlip.AddComponent<RawImage>();
+				GetSpriteFromResources();
+				SpawnerBlip.GetComponent<RawImage>().texture=NewCarSprite;
+			}
+		}
+		else if(!GameConstants.ShowNewxCarBlip)
+		{
+			HideBlips();
+		}
+	
+	}
+
+	void GetSpriteFromResources()
+	{
+		NewCarSprite =Resources.Load("exclamationMark") as Texture2D;
+	}
+
+	Sprite GetSpriteFromResources(string name)
+	{
+		Texture2D tempT = Resources.Load(name) as Texture2D;
+		// tempT is dereferenced, so a name with no texture under Resources throws here.
+		Sprite tempSprite=Sprite.Create(tempT,new Rect(0,0,tempT.width,tempT.height),new Vector2(tempT.width/2,tempT.height/2),100f);
+		return tempSprite;
+	}
+	void Update () 
+	{
+	
+	}
+}
