@@ -1,0 +1,81 @@
+// The start: plays the host's part and no more. It opens the first scene of src/Scenes.txt the way Unity
+// loads it, then takes one user action a line from standard input (back, click NAME, wait SECONDS) and
+// runs frames until Application.Quit or the end of input.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Host.Reset();
+		Host.persistentDataPath = Path.GetFullPath(args.Length > 0 ? args[0] : "save");
+		BuildIntro();
+		Host.Frame();
+		string line;
+		while (!Host.quit && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2);
+			if (words[0] == "back") { Host.PressKey(KeyCode.Escape); Host.Frame(); }
+			else if (words[0] == "click" && words.Length == 2) { Click(words[1]); Host.Frame(); }
+			else if (words[0] == "wait" && words.Length == 2) Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+			else if (words[0] != "") Console.WriteLine("Actions: back | click NAME | wait SECONDS");
+		}
+		// The user leaving the game: Android keeps the prefs, as Unity saves them when the player closes.
+		PlayerPrefs.Save();
+		return 0;
+	}
+
+	// The handler wired to the active, interactable button of that name.
+	public static void Click(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		Button button = go == null ? null : go.GetComponent<Button>();
+		if (button == null || !button.interactable) Console.WriteLine("No button to click: " + name);
+		else button.onClick.Invoke();
+	}
+
+	static GameObject Make(string name, Transform parent, bool active)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		if (parent != null) go.transform.SetParent(parent, false);
+		return go;
+	}
+
+	static void MakeButton(string name, Transform parent, UnityAction handler)
+	{
+		Make(name, parent, true).AddComponent<Button>().onClick.AddListener(handler);
+	}
+
+	// The Intro scene: the analytics and date objects the game expects from the start, then the title
+	// screen with its exit popup and first-time intro panel (holding the character select).
+	public static void BuildIntro()
+	{
+		GameObject analytics = Make("GAv4", null, false);
+		analytics.AddComponent<GoogleAnalyticsV4>();
+		GameObject dates = Make("DateMaster", null, false);
+		dates.AddComponent<DateMaster>();
+
+		GameObject root = Make("Intro", null, false);
+		Intro intro = root.AddComponent<Intro>();
+		intro.exitGamePanel = Make("ExitGamePanel", root.transform, false);
+		MakeButton("ExitGameYes", intro.exitGamePanel.transform, intro.ExitGameYes);
+		MakeButton("ExitGameNo", intro.exitGamePanel.transform, intro.ExitGameNo);
+		MakeButton("StaticExitAd", intro.exitGamePanel.transform, intro.StaticExitAd);
+		intro.gameItroPanel = Make("GameIntroPanel", root.transform, false);
+		intro.CharacterSelectPanel = Make("CharacterSelectPanel", intro.gameItroPanel.transform, true);
+		MakeButton("CharacterSelectContinue", intro.CharacterSelectPanel.transform, intro.CharacterSelectContinue);
+		intro.driveNowText = Make("DriveNowText", intro.gameItroPanel.transform, true).AddComponent<RectTransform>();
+		MakeButton("GotoLevelSelect", intro.gameItroPanel.transform, intro.GotoLevelSelect);
+		MakeButton("TapToContinue", root.transform, intro.TapToContinue);
+
+		analytics.SetActive(true);
+		dates.SetActive(true);
+		root.SetActive(true);
+	}
+}

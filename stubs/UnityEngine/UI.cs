@@ -1,0 +1,29 @@
+// Stand-in for Unity's UI components and events: data holders with the members the game and the host use.
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	public class UnityEvent
+	{
+		List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class Selectable : Behaviour
+	{
+		public bool interactable = true;
+	}
+
+	public class Button : Selectable
+	{
+		public UnityEvent onClick = new UnityEvent();
+	}
+}
