@@ -3,5 +3,7 @@
 /// </summary>
 public enum GameStates
 {
-	CHAPTER_SELECT
+	CHAPTER_SELECT,
+	GAME_PLAY,
+	STORE
 }

@@ -20,6 +20,39 @@ public class RALVENIXGameConstants
 	public static bool ComboPurchased;
 
 	public static GameStates gameState;
+	public static GameModePF gameModePF;
+
+	public class GameMode
+	{
+		public const GameModePF NormalMode = GameModePF.NORMAL;
+	}
+
+	// Saved values are kept under these keys.
+	public static string KEY_COINBALANCE = "CoinBalance";
+
+	// Level select: the slide shown, the level started, and the highest unlocked level of the 50.
+	public static int LevelSelectSlideCount;
+	public static int startLevelNo;
+	public static string lastUnlockedLevel
+	{
+		get
+		{
+			int level = 50;
+			while (level > 1 && !ScoreManager.IsLevelUnlocked(level)) level--;
+			return level.ToString();
+		}
+	}
+
+	// Levels beyond Grace_plays need the internet to start.
+	public static int Grace_plays = 5;
+	public static string Grace_plays_message = "CONNECT TO THE INTERNET TO PLAY MORE LEVELS.";
+	public static bool GracePlay;
+
+	public static bool CarUnlockBlip;
+	public static bool DailyRewardsCollectedAll;
+	public static bool GarageFromLevelSelect;
+	public static bool ComingFromTunnel;
+	public static int hintCounter;
 	public static bool HasBeenAskedToLogin;
 	public static bool isExitGamePopupActive;
 	public static int[] passwordList;

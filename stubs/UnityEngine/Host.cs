@@ -41,7 +41,7 @@ namespace UnityEngine
 			output.Clear(); exceptions.Clear();
 			quit = false; frameCount = 0; inFrame = inEndOfFrame = false; dataPath = null;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			Time.Reset(); Input.Clear(); PlayerPrefs.Clear(); Resources.Clear();
+			Time.Reset(); Input.Clear(true); PlayerPrefs.Clear(); Resources.Clear();
 			Application.targetFrameRate = -1;
 			SetScreen(1920, 1080, 420);
 			SceneManager.Reset(firstScene ?? SceneManager.buildScenes[0]);
@@ -66,7 +66,7 @@ namespace UnityEngine
 			SceneManager.EndOfFrame();
 			DestroyPending();
 			inFrame = inEndOfFrame = false;
-			Input.Clear();
+			Input.Clear(false);
 			frameCount++;
 		}
 
@@ -81,6 +81,22 @@ namespace UnityEngine
 
 		// The Android back key (Escape) held down for the next frame.
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
+
+		// A mouse button goes down or up for the next frame; it stays held until it goes up.
+		public static void MouseButton(int button, bool down)
+		{
+			(down ? Input.buttonsDown : Input.buttonsUp).Add(button);
+			if (down) Input.buttonsHeld.Add(button); else Input.buttonsHeld.Remove(button);
+		}
+
+		// Moves the pointer; the Mouse X and Mouse Y axes give the move for the next frame.
+		public static void MoveMouse(Vector3 position)
+		{
+			Input.mouseDelta = new Vector2(position.x - Input.mousePosition.x, position.y - Input.mousePosition.y);
+			Input.mousePosition = position;
+		}
+
+		public static void SetTouchCount(int fingers) { Input.touchCount = fingers; }
 
 		internal static void Print(string line)
 		{

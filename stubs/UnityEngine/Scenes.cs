@@ -28,7 +28,7 @@ namespace UnityEngine.SceneManagement
 
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-		class PendingLoad { public int index; public LoadSceneMode mode; }
+		class PendingLoad { public int index; public LoadSceneMode mode; public AsyncOperation operation; }
 
 		internal static void Reset(string firstScene)
 		{
@@ -50,6 +50,7 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+		// As in Unity, a load that is not async forces every earlier async load to complete first.
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(IndexOf(sceneName), mode); }
 		public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
 		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
@@ -89,27 +90,28 @@ namespace UnityEngine.SceneManagement
 
 		static void Queue(int index, LoadSceneMode mode)
 		{
-			if (index >= 0) pending.Add(new PendingLoad { index = index, mode = mode });
+			if (index < 0) return;
+			foreach (AsyncOperation op in operations) pending.Add(new PendingLoad { index = op.index, mode = op.mode, operation = op });
+			operations.Clear();
+			pending.Add(new PendingLoad { index = index, mode = mode });
 		}
 
 		internal static void EndOfFrame()
 		{
-			List<AsyncOperation> done = new List<AsyncOperation>();
 			foreach (AsyncOperation op in operations.ToArray())
 			{
 				op.progress = Math.Min(0.9f, op.progress + 0.3f);
 				if (op.progress < 0.9f || !op.allowSceneActivation) continue;
 				operations.Remove(op);
-				Queue(op.index, op.mode);
-				done.Add(op);
+				pending.Add(new PendingLoad { index = op.index, mode = op.mode, operation = op });
 			}
 			while (pending.Count > 0)
 			{
 				PendingLoad load = pending[0];
 				pending.RemoveAt(0);
 				Load(load.index, load.mode);
+				if (load.operation != null) { load.operation.isDone = true; load.operation.progress = 1f; }
 			}
-			foreach (AsyncOperation op in done) { op.isDone = true; op.progress = 1f; }
 		}
 
 		static void Load(int index, LoadSceneMode mode)

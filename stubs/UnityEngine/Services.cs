@@ -52,8 +52,21 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		internal static void Clear() { keysDown.Clear(); }
+		internal static HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>(), buttonsHeld = new HashSet<int>();
+		internal static Vector2 mouseDelta;
+		// What happened this frame is cleared after it; held buttons, the pointer and touches stay.
+		internal static void Clear(bool all)
+		{
+			keysDown.Clear(); buttonsDown.Clear(); buttonsUp.Clear(); mouseDelta = Vector2.zero;
+			if (all) { buttonsHeld.Clear(); mousePosition = Vector3.zero; touchCount = 0; }
+		}
+		public static Vector3 mousePosition { get; internal set; }
+		public static int touchCount { get; internal set; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
+		public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
+		public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
+		public static float GetAxis(string axisName) { return axisName == "Mouse X" ? mouseDelta.x : axisName == "Mouse Y" ? mouseDelta.y : 0f; }
 	}
 
 	public static class Debug

@@ -17,6 +17,22 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+		public int fontSize = 14;
+	}
+
+	public class Image : Graphic
+	{
+		public Sprite sprite;
+	}
+
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;

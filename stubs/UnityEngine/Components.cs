@@ -1,0 +1,66 @@
+// Stand-in for Unity's built-in components and assets (physics, rendering, animation, audio): they hold
+// the values the game sets; there is no physics world, no renderer and no sound.
+namespace UnityEngine
+{
+	public class Collider : Component { }
+	public class BoxCollider : Collider { }
+
+	public struct RaycastHit
+	{
+		public Vector3 point;
+	}
+
+	// There is no physics world: a ray hits nothing.
+	public static class Physics
+	{
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			return false;
+		}
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f, nearClipPlane = 0.3f;
+		public static Camera main { get { foreach (Object o in Host.FindAll(typeof(Camera))) if (((Camera)o).tag == "MainCamera") return (Camera)o; return null; } }
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+	}
+
+	public class Renderer : Component
+	{
+		Material[] slots = new Material[0];
+		public bool enabled = true;
+		// A copy, as in Unity: changes take effect when the array is assigned back.
+		public Material[] materials { get { return (Material[])slots.Clone(); } set { slots = (Material[])value.Clone(); } }
+	}
+	public class MeshRenderer : Renderer { }
+
+	public class Animator : Behaviour
+	{
+		public string currentState;
+		public void Play(string stateName) { currentState = stateName; }
+	}
+
+	public class AudioClip : Object { }
+	public class AudioSource : Behaviour
+	{
+		public float volume = 1f;
+	}
+
+	public static class Shader
+	{
+		internal static System.Collections.Generic.Dictionary<string, object> globals = new System.Collections.Generic.Dictionary<string, object>();
+		public static void SetGlobalColor(string name, Color value) { globals[name] = value; }
+		public static void SetGlobalFloat(string name, float value) { globals[name] = value; }
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class EventSystem : MonoBehaviour { }
+}
