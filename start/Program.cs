@@ -52,14 +52,17 @@ public static class Program
 		Make(name, parent, true).AddComponent<Button>().onClick.AddListener(handler);
 	}
 
-	// The Intro scene: the analytics and date objects the game expects from the start, then the title
-	// screen with its exit popup and first-time intro panel (holding the character select).
+	// The Intro scene: the persistent objects the game expects from the start (analytics, dates, level
+	// loading), then the title screen with its exit popup and first-time intro panel (holding the
+	// character select).
 	public static void BuildIntro()
 	{
 		GameObject analytics = Make("GAv4", null, false);
 		analytics.AddComponent<GoogleAnalyticsV4>();
 		GameObject dates = Make("DateMaster", null, false);
 		dates.AddComponent<DateMaster>();
+		GameObject levels = Make("LevelDataManager", null, false);
+		levels.AddComponent<LevelDataManager>();
 
 		GameObject root = Make("Intro", null, false);
 		Intro intro = root.AddComponent<Intro>();
@@ -76,6 +79,7 @@ public static class Program
 
 		analytics.SetActive(true);
 		dates.SetActive(true);
+		levels.SetActive(true);
 		root.SetActive(true);
 	}
 }

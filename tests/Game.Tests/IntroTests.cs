@@ -67,6 +67,7 @@ public class IntroTests : GameTest
 		Host.Frame();
 		Assert.Equal("ChapterSelect", ActiveScene);
 		Assert.Equal(GameStates.CHAPTER_SELECT, RALVENIXGameConstants.gameState);
+		Assert.True(LevelDataManager.instance != null);
 	}
 
 	[Theory]
