@@ -52,18 +52,19 @@ public static class Program
 		Make(name, parent, true).AddComponent<Button>().onClick.AddListener(handler);
 	}
 
-	// The Intro scene: the persistent objects the game expects from the start (analytics, dates, level
-	// loading), then the title screen with its exit popup and first-time intro panel (holding the
-	// character select).
+	// The persistent objects the game expects from its first scene: analytics, dates, level loading.
+	public static void BuildPersistentObjects()
+	{
+		Make("GAv4", null, true).AddComponent<GoogleAnalyticsV4>();
+		Make("DateMaster", null, true).AddComponent<DateMaster>();
+		Make("LevelDataManager", null, true).AddComponent<LevelDataManager>();
+	}
+
+	// The Intro scene: the persistent objects, then the title screen with its exit popup and first-time
+	// intro panel (holding the character select).
 	public static void BuildIntro()
 	{
-		GameObject analytics = Make("GAv4", null, false);
-		analytics.AddComponent<GoogleAnalyticsV4>();
-		GameObject dates = Make("DateMaster", null, false);
-		dates.AddComponent<DateMaster>();
-		GameObject levels = Make("LevelDataManager", null, false);
-		levels.AddComponent<LevelDataManager>();
-
+		BuildPersistentObjects();
 		GameObject root = Make("Intro", null, false);
 		Intro intro = root.AddComponent<Intro>();
 		intro.exitGamePanel = Make("ExitGamePanel", root.transform, false);
@@ -77,9 +78,6 @@ public static class Program
 		MakeButton("GotoLevelSelect", intro.gameItroPanel.transform, intro.GotoLevelSelect);
 		MakeButton("TapToContinue", root.transform, intro.TapToContinue);
 
-		analytics.SetActive(true);
-		dates.SetActive(true);
-		levels.SetActive(true);
 		root.SetActive(true);
 	}
 }

@@ -8,8 +8,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts as a fresh launch of the game: the engine reset, the stand-ins' records cleared and
-// the game's static fields back to the values they had before any test ran.
-public abstract class GameTest
+// the game's static fields back to the values they had before any test ran. An exception that the game's
+// code throws inside a frame (Unity would log it and go on) fails the test.
+public abstract class GameTest : IDisposable
 {
 	static readonly Dictionary<FieldInfo, object> initialStatics = Snapshot();
 
@@ -21,6 +22,8 @@ public abstract class GameTest
 		EtceteraAndroid.alerts.Clear();
 		foreach (KeyValuePair<FieldInfo, object> kv in initialStatics) kv.Key.SetValue(null, Copy(kv.Value));
 	}
+
+	public void Dispose() { Assert.Empty(Host.exceptions); }
 
 	static Dictionary<FieldInfo, object> Snapshot()
 	{

@@ -12,6 +12,7 @@ public class LevelTests : GameTest
 
 	public LevelTests()
 	{
+		Program.BuildPersistentObjects();
 		SceneManager.sceneLoaded += (scene, mode) => loads.Add(scene.name + (mode == LoadSceneMode.Additive ? " +" : ""));
 	}
 
@@ -283,11 +284,11 @@ public class LevelTests : GameTest
 		Assert.False(buttons[2].GetComponent<Button>().interactable);
 	}
 
+	// The persistent LevelDataManager of the first scene, after its Start.
 	static LevelDataManager Manager()
 	{
-		LevelDataManager manager = Make("LevelDataManager").AddComponent<LevelDataManager>();
 		Host.Frame();
-		return manager;
+		return LevelDataManager.instance;
 	}
 
 	[Fact]

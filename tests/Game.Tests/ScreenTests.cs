@@ -34,7 +34,7 @@ public class ScreenTests : GameTest
 	[Fact]
 	public void NewChapterPopupLogsLaterResumesAndViewNowLeaves()
 	{
-		Make("GAv4").AddComponent<GoogleAnalyticsV4>();
+		Program.BuildPersistentObjects();
 		NewChapterUnlocked popup = Make("Popup").AddComponent<NewChapterUnlocked>();
 		Host.Frame();
 		Assert.Contains("event Chapter Unlock Popup - Shown / Tapped", GoogleAnalyticsV4.instance.hits);
