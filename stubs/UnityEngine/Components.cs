@@ -57,6 +57,8 @@ namespace UnityEngine
 		internal static System.Collections.Generic.Dictionary<string, object> globals = new System.Collections.Generic.Dictionary<string, object>();
 		public static void SetGlobalColor(string name, Color value) { globals[name] = value; }
 		public static void SetGlobalFloat(string name, float value) { globals[name] = value; }
+		public static Color GetGlobalColor(string name) { object v; return globals.TryGetValue(name, out v) && v is Color ? (Color)v : default(Color); }
+		public static float GetGlobalFloat(string name) { object v; return globals.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 	}
 }
 

@@ -41,7 +41,7 @@ namespace UnityEngine
 			output.Clear(); exceptions.Clear();
 			quit = false; frameCount = 0; inFrame = inEndOfFrame = false; dataPath = null;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			Time.Reset(); Input.Clear(true); PlayerPrefs.Clear(); Resources.Clear();
+			Time.Reset(); Input.Clear(true); PlayerPrefs.Clear(); Resources.Clear(); Shader.globals.Clear();
 			Application.targetFrameRate = -1;
 			SetScreen(1920, 1080, 420);
 			SceneManager.Reset(firstScene ?? SceneManager.buildScenes[0]);
