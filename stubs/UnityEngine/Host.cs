@@ -143,11 +143,10 @@ namespace UnityEngine
 				if (b.destroyed) return;
 			}
 			bool shouldLive = activeObject && b.enabled;
+			if (!activeObject) routines.RemoveAll(r => r.owner == b);
 			if (shouldLive == b.live) return;
 			b.live = shouldLive;
-			if (!(b is MonoBehaviour)) return;
-			Send((MonoBehaviour)b, shouldLive ? "OnEnable" : "OnDisable", null);
-			if (!activeObject) routines.RemoveAll(r => r.owner == b);
+			if (b is MonoBehaviour) Send((MonoBehaviour)b, shouldLive ? "OnEnable" : "OnDisable", null);
 		}
 
 		internal static void RefreshTree(GameObject go)
@@ -250,7 +249,7 @@ namespace UnityEngine
 				Transform t = cc as Transform;
 				if (t != null)
 				{
-					typeof(GameObject).GetProperty("transform").SetValue(copy, t);
+					copy.transform = t;
 					t.children = new List<Transform>();
 					t.parentTransform = parent;
 					if (parent != null) parent.children.Add(t);

@@ -63,7 +63,7 @@ namespace UnityEngine
 			Host.Register(this);
 		}
 
-		public Transform transform { get; private set; }
+		public Transform transform { get; internal set; }
 		public GameObject gameObject { get { return this; } }
 		public Scene scene { get { return new Scene(transform.root.gameObject.ownScene); } }
 		public bool activeSelf { get { return active; } }
