@@ -43,6 +43,13 @@ public abstract class GameTest : IDisposable
 		return go;
 	}
 
+	protected static GameObject Child(GameObject parent, string name, bool active = true)
+	{
+		GameObject go = Make(name, active);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
 	protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
 	protected static bool Printed(string text) { return Host.output.Exists(line => line.Contains(text)); }
 }

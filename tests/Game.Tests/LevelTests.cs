@@ -16,13 +16,6 @@ public class LevelTests : GameTest
 		SceneManager.sceneLoaded += (scene, mode) => loads.Add(scene.name + (mode == LoadSceneMode.Additive ? " +" : ""));
 	}
 
-	static GameObject Child(GameObject parent, string name, bool active = true)
-	{
-		GameObject go = Make(name, active);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
 	// The LevelSelect scene's screen, wired as the inspector would, then activated.
 	static LevelSelect OpenLevelSelect()
 	{

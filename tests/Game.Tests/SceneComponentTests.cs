@@ -10,13 +10,6 @@ using Xunit;
 // Components placed in level and menu scenes, built as the scene loads them and driven through their own code.
 public class SceneComponentTests : GameTest
 {
-	static GameObject Child(GameObject parent, string name, bool active = true)
-	{
-		GameObject go = Make(name, active);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
 	// Builds an inactive object with the component, lets the test wire it, then activates it.
 	static T Build<T>(string name, System.Action<T> wire = null) where T : Component
 	{
