@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The game's shared settings and flags, read and written by the screens as static members.
 /// </summary>
