@@ -79,7 +79,7 @@ namespace UnityEngine
 		// A phone of 1920x1080 pixels at 420 dpi unless the host sets another screen.
 		public static void SetScreen(int width, int height, float dpi) { Screen.width = width; Screen.height = height; Screen.dpi = dpi; }
 
-		// The Android back key (Escape) held down for the next frame.
+		// A key (Escape is the Android back key) pressed down for the next frame.
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 
 		// A mouse button goes down or up for the next frame; it stays held until it goes up.
