@@ -1,5 +1,6 @@
 /// <summary>
-/// The older settings holder: the screen the game returns to, through the shared instance constants.
+/// The older settings holder: the screen the game returns to and the city kind, through the shared
+/// instance constants, and the session's camera view, revive switch and damage counters.
 /// </summary>
 public class GameConstants
 {
@@ -10,5 +11,20 @@ public class GameConstants
 		MODE_SELECT
 	}
 
+	public enum Modes
+	{
+		City_test,
+		Snow,
+		Rain
+	}
+
 	public Scenes currentScene;
+	public Modes currentMode;
+
+	// The chase camera's view: 0 or 3 behind, 1 side, 2 far, 4 facing the front.
+	public static int camCounter;
+	public static bool ComboPurchased { get { return RALVENIXGameConstants.ComboPurchased; } }
+	// Kept for the session only.
+	public static bool isReviveOn;
+	public static int citydamage;
 }

@@ -4,6 +4,10 @@
 public enum GameStates
 {
 	CHAPTER_SELECT,
+	LEVEL_SELECT,
 	GAME_PLAY,
+	GAME_PAUSE,
+	GAME_WIN,
+	GAME_LOSE,
 	STORE
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
 /// The game's shared settings and flags, read and written by the screens as static members.
 /// </summary>
@@ -54,4 +57,30 @@ public class RALVENIXGameConstants
 	public static bool HasBeenAskedToLogin;
 	public static bool isExitGamePopupActive;
 	public static int[] passwordList;
+
+	// The level being played: the car, the spots' letters and blueprints, and its result for GameOver.
+	public static string CurrentCar { get { return PlayerPrefs.GetString("CurrentCar", "AstonMartinAMRB"); } }
+	public static bool IntoTheFutureFirstTime;
+	public static List<int> blurPrintLevels = new List<int> { 4, 10, 20, 30, 35, 36, 37, 38, 39, 40, 41, 42, 43, 44, 45, 46, 47, 48, 49, 50 };
+	public static List<int> lettersLevels = new List<int> { 3, 8, 14, 22, 27 };
+	public static int[] LettersOrderinLevels = { 1, 2, 3, 4, 5 };
+	public static int currentLetterNumber;
+	public static bool Level_win_lose;
+	public static int currentStarCount;
+	public static int bonusCoinsEarned;
+	public static int rewardedCoinsEarned;
+	public static int carPayoffEarned;
+	public static bool gameOverByPedestrian;
+	public static float levelStartTime;
+
+	// Milliseconds since the level started, for the analytics timing.
+	public static long GetLevelDuration()
+	{
+		return (long)((Time.time - levelStartTime) * 1000);
+	}
+
+	// Health is doubled when this is 1; interstitials are at least this many seconds apart.
+	public static int DoubleHealth;
+	public static int InterstitialTimer = 60;
+	public static string mopubInterstitialID = "interstitial";
 }

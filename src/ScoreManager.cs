@@ -27,4 +27,12 @@ public class ScoreManager
 	{
 		return PlayerPrefs.GetInt("LevelCheck_" + level);
 	}
+
+	// A won level keeps its best stars and unlocks the next one.
+	public static void SaveLevelWon(int level, int stars)
+	{
+		PlayerPrefs.SetInt("LevelStars_" + level, Mathf.Max(stars, GetStarsFor(level)));
+		PlayerPrefs.SetInt("LevelUnlocked_" + (level + 1), 1);
+		PlayerPrefs.Save();
+	}
 }

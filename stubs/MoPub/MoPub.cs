@@ -1,4 +1,4 @@
-// Stand-in for the MoPub Unity plugin: banner calls are recorded and printed, no ad is shown.
+// Stand-in for the MoPub Unity plugin: banner and interstitial calls are recorded and printed, no ad is shown.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,4 +12,5 @@ public static class MoPub
 	public static void createBanner(string adUnitId, MoPubAdPosition position) { Call("create " + adUnitId + " " + position); }
 	public static void showBanner(string adUnitId, bool shouldShow) { Call("show " + adUnitId + " " + shouldShow); }
 	public static void destroyBanner(string adUnitId) { Call("destroy " + adUnitId); }
+	public static void showInterstitialAd(string adUnitId) { Call("interstitial " + adUnitId); }
 }

@@ -44,12 +44,38 @@ namespace UnityEngine
 	{
 		public string currentState;
 		public void Play(string stateName) { currentState = stateName; }
+		public void StopPlayback() { }
 	}
 
 	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
+		public bool playOnAwake = true;
+		public AudioClip clip;
+		// The clips played, in order, for a test to read.
+		public System.Collections.Generic.List<AudioClip> played = new System.Collections.Generic.List<AudioClip>();
+		public void PlayOneShot(AudioClip oneShot) { played.Add(oneShot); }
+	}
+
+	// No physics world: a rigidbody holds its values, and the host delivers collisions.
+	public class Rigidbody : Component
+	{
+		public bool useGravity = true, freezeRotation;
+		public Vector3 velocity, angularVelocity;
+		public float drag;
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Collision(Collider collider) { this.collider = collider; }
+	}
+
+	public class Canvas : Behaviour
+	{
+		public Camera worldCamera;
 	}
 
 	public static class Shader
