@@ -21,6 +21,9 @@ namespace UnityEngine
 			image = data;
 			return true;
 		}
+
+		// Nothing is drawn, so the PNG it was loaded from is its encoding.
+		public byte[] EncodeToPNG() { return image; }
 	}
 
 	public class Sprite : Object

@@ -49,6 +49,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			DestroyPending(); // asked for between frames, as when the host built a scene: due before this frame
 			inFrame = true;
 			Time.Advance();
 			foreach (MonoBehaviour b in LiveBehaviours()) if (b.live && !b.started) { b.started = true; Send(b, "Start", null); }

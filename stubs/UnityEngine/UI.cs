@@ -33,6 +33,11 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 	}
 
+	public class RawImage : Graphic
+	{
+		public Texture texture;
+	}
+
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
