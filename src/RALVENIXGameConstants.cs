@@ -54,4 +54,55 @@ public class RALVENIXGameConstants
 	public static bool HasBeenAskedToLogin;
 	public static bool isExitGamePopupActive;
 	public static int[] passwordList;
+
+	// Remote settings: RALVENIXDynamic downloads dynamicDataLink once per launch and overwrites these;
+	// until then (or offline) the game starts with the values below. The link points at the settings
+	// server on this machine (stubs/SettingsServer).
+	public static string dynamicDataLink = "http://127.0.0.1:7431/";
+	public static int InterstitialTimer = 30;
+	public static int IsInGameBannerOn = 1;
+	public static int DoubleHealth;
+	public static int CoinPack_1 = 500, CoinPack_2 = 1500, CoinPack_3 = 5000;
+	public static int CoinsTwinCities = 5000;
+	public static int TwinCitiesIngameCoins = 10;
+	public static int colorsliderunlock_coins = 500;
+	public static int RewardVideo_Coins = 50;
+	public static int UnlockFreeDrive_Coins = 1000;
+	public static int Revive_Coins_1 = 100, Revive_Coins_2 = 200, Revive_Coins_3 = 300;
+	public static int FreeDrive_Coin_Collection = 10, FreeDrive_Coin_Spawn = 5, FreeDrive_Destruct_Time = 30;
+	public static float latest_version = 1.5f;
+	public static string CityDrivingDynamicLevelDataURL = "";
+	public static int InterimScreenCarPriceRange = 5000;
+
+	// The coins given once when the balance is empty; kept in PlayerPrefs, so a gift is not given again
+	// on the next launch.
+	public static int AdditionalGiveAwayCoins
+	{
+		get { return UnityEngine.PlayerPrefs.GetInt("AdditionalGiveAwayCoins", 0); }
+		set { UnityEngine.PlayerPrefs.SetInt("AdditionalGiveAwayCoins", value); }
+	}
+
+	// Each car's price in coins and its payoff.
+	public static int AstonMartinAMRB_coins = 1000, AstonMartinAMRB_Payoff = 10;
+	public static int AstonMartinDP100_coins = 2000, AstonMartinDP100_Payoff = 15;
+	public static int BMW_i8_coins = 3000, BMW_i8_Payoff = 20;
+	public static int Chevrolet_FNR_coins = 4000, Chevrolet_FNR_Payoff = 25;
+	public static int Ferrari512SM_coins = 5000, Ferrari512SM_Payoff = 30;
+	public static int HondaFCEV_coins = 6000, HondaFCEV_Payoff = 35;
+	public static int Infinity_gran_turismo_coins = 7000, Infinity_gran_turismo_Payoff = 40;
+	public static int Lamborghini_egoista_coins = 8000, Lamborghini_egoista_Payoff = 45;
+	public static int MercedesBenzVisionTokyo_coins = 9000, MercedesBenzVisionTokyo_Payoff = 50;
+	public static int Mersedes_biome_coins = 10000, Mersedes_biome_Payoff = 55;
+	public static int Nissan_2020_coins = 11000, Nissan_2020_Payoff = 60;
+	public static int Renault_Alpine_Vision_Gran_Turismo_coins = 12000, Renault_Alpine_Vision_Gran_Turismo_Payoff = 65;
+	public static int RenaultCoupeC_coins = 13000, RenaultCoupeC_Payoff = 70;
+	public static int ToyotaFcv_coins = 14000, ToyotaFcv_Payoff = 75;
+
+	// The store's five offers, each a PlayerPrefs key holding its place; the interim screen's orders;
+	// one daily reward a day.
+	public static string[] originalStoreOrder = { "budget", "mustHave", "hotDeal", "bargain", "essential" };
+	public static int[] intermScreenComboUpsellOrder = { 0, 1, 2 };
+	public static int[] intermScreenGarageCarOrder = { 0, 1, 2 };
+	public static string[] dailyRewards = { "100", "200", "300", "400", "500", "600", "1000" };
+	public static string[] dailyRewards_alternate = { "50", "100", "150", "200", "250", "300", "500" };
 }

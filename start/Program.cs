@@ -1,4 +1,5 @@
-// The start: plays the host's part and no more. It opens the first scene of src/Scenes.txt the way Unity
+// The start: plays the host's part and no more. It runs the settings server replacement where
+// RALVENIXGameConstants.dynamicDataLink points, opens the first scene of src/Scenes.txt the way Unity
 // loads it, then takes one user action a line from standard input (back, click NAME, wait SECONDS) and
 // runs frames until Application.Quit or the end of input.
 using System;
@@ -14,6 +15,7 @@ public static class Program
 	{
 		Host.Reset();
 		Host.persistentDataPath = Path.GetFullPath(args.Length > 0 ? args[0] : "save");
+		using SettingsServer server = SettingsServer.Start(new Uri(RALVENIXGameConstants.dynamicDataLink).Port);
 		BuildIntro();
 		Host.Frame();
 		string line;
@@ -22,12 +24,22 @@ public static class Program
 			string[] words = line.Trim().Split(new[] { ' ' }, 2);
 			if (words[0] == "back") { Host.PressKey(KeyCode.Escape); Host.Frame(); }
 			else if (words[0] == "click" && words.Length == 2) { Click(words[1]); Host.Frame(); }
-			else if (words[0] == "wait" && words.Length == 2) Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+			else if (words[0] == "wait" && words.Length == 2) Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
 			else if (words[0] != "") Console.WriteLine("Actions: back | click NAME | wait SECONDS");
 		}
 		// The user leaving the game: Android keeps the prefs, as Unity saves them when the player closes.
 		PlayerPrefs.Save();
 		return 0;
+	}
+
+	// Frames at 30 a second in real time, as the device runs them, so that downloads arrive meanwhile.
+	static void Wait(float seconds)
+	{
+		for (int i = 0; i < (int)Math.Ceiling(seconds / Host.FrameTime - 1e-3) && !Host.quit; i++)
+		{
+			Host.Frame();
+			System.Threading.Thread.Sleep((int)(Host.FrameTime * 1000));
+		}
 	}
 
 	// The handler wired to the active, interactable button of that name.
@@ -52,12 +64,15 @@ public static class Program
 		Make(name, parent, true).AddComponent<Button>().onClick.AddListener(handler);
 	}
 
-	// The persistent objects the game expects from its first scene: analytics, dates, level loading.
+	// The persistent objects the game expects from its first scene: analytics, dates, level loading, remote
+	// settings and promo images.
 	public static void BuildPersistentObjects()
 	{
 		Make("GAv4", null, true).AddComponent<GoogleAnalyticsV4>();
 		Make("DateMaster", null, true).AddComponent<DateMaster>();
 		Make("LevelDataManager", null, true).AddComponent<LevelDataManager>();
+		Make("RALVENIXDynamic", null, true).AddComponent<RALVENIXDynamic>();
+		Make("YoYoCaching", null, true).AddComponent<RALVENIXYoYocaching>();
 	}
 
 	// The Intro scene: the persistent objects, then the title screen with its exit popup and first-time
