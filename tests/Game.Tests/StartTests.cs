@@ -9,6 +9,7 @@ public class StartTests : GameTest
 	static void RunStart(string folder, string input)
 	{
 		Console.SetIn(new StringReader(input));
+		RALVENIXGameConstants.dynamicDataLink = "http://127.0.0.1:" + SettingsServer.FreePort() + "/"; // where the start serves
 		Assert.Equal(0, Program.Main(new[] { folder }));
 	}
 
