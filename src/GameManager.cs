@@ -35,12 +35,19 @@ public class GameManager : MonoBehaviour
 	public int nextLevelNumber;
 	public bool isFreeMode;
 	public bool isTimetrial;
+	public bool isSpeedLimitLevel;
+	public int maxTimeInSeconds;
+	public int minSpeedLimit;
 	public bool multiParkingLevel;
 	public bool Drive;
 	public bool camStart;
 	public bool ignoredRule;
 	public bool gotHitwithAi;
 	public float notificationTime;
+	// While the level explains itself (the tunnel tutorial), the on-screen controls stay hidden.
+	public bool explain;
+	public float startTimer;
+	public int parkedSpots;
 
 	// Coins paid for each star of a won level.
 	public int coinsPerStar = 10;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -62,9 +63,18 @@ public class RALVENIXGameConstants
 	public static string CurrentCar { get { return PlayerPrefs.GetString("CurrentCar", "AstonMartinAMRB"); } }
 	public static bool IntoTheFutureFirstTime;
 	public static List<int> blurPrintLevels = new List<int> { 4, 10, 20, 30, 35, 36, 37, 38, 39, 40, 41, 42, 43, 44, 45, 46, 47, 48, 49, 50 };
-	public static List<int> lettersLevels = new List<int> { 3, 8, 14, 22, 27 };
-	public static int[] LettersOrderinLevels = { 1, 2, 3, 4, 5 };
+	// Every other level of the 50 holds one letter of the 30-letter password, in level order.
+	public static List<int> lettersLevels = Enumerable.Range(1, 50).Where(level => !blurPrintLevels.Contains(level)).ToList();
+	public static int[] LettersOrderinLevels = Enumerable.Range(1, 30).ToArray();
+	public static string[] lettersArray = "THEKEYTOJANUSLIESBEYONDTHEGATE".Select(letter => letter.ToString()).ToArray();
 	public static int currentLetterNumber;
+	// The letters found, shown as the clue count; kept in PlayerPrefs.
+	public static int CollectedPasswordCountTemp
+	{
+		get { return PlayerPrefs.GetInt("CollectedPasswordCountTemp"); }
+		set { PlayerPrefs.SetInt("CollectedPasswordCountTemp", value); }
+	}
+	public static bool ControlsFlipped;
 	public static bool Level_win_lose;
 	public static int currentStarCount;
 	public static int bonusCoinsEarned;

@@ -10,6 +10,7 @@ public class UIManager : MonoBehaviour
 {
 	public static UIManager ui;
 
+	public GameObject onScreenUIPanel;
 	public GameObject[] lives;
 	public GameObject leftHandControls;
 	public GameObject rightHandControls;
@@ -22,6 +23,7 @@ public class UIManager : MonoBehaviour
 	public GameObject blinkersNotification;
 	public Text distanceText;
 	public Button camButton2;
+	bool driveChanged;
 
 	void Awake()
 	{
@@ -56,10 +58,20 @@ public class UIManager : MonoBehaviour
 			lives[i].SetActive(i < GameManager.gameManager.currentDamage);
 	}
 
+	// The controls follow the stored drive side (1 left hand, else right hand) at the end of the frame,
+	// as the callers store it before or after asking.
 	public void UpdateDrive()
 	{
-		leftHandControls.SetActive(GameManager.gameManager.currentDrive == GameManager.allDrives.LEFT_HAND);
-		rightHandControls.SetActive(GameManager.gameManager.currentDrive == GameManager.allDrives.RIGHT_HAND);
+		driveChanged = true;
+	}
+
+	void LateUpdate()
+	{
+		if (!driveChanged)
+			return;
+		driveChanged = false;
+		leftHandControls.SetActive(PlayerPrefs.GetInt("drive", 2) == 1);
+		rightHandControls.SetActive(PlayerPrefs.GetInt("drive", 2) != 1);
 	}
 
 	// Shows the text for the game manager's notificationTime seconds, or until replaced when keepOpen.

@@ -215,7 +215,7 @@ namespace UnityEngine
 		internal static Object Instantiate(Object original)
 		{
 			GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
-			if (source == null) return original.CloneObject();
+			if (source == null) { Object clone = original.CloneObject(); clone.name += "(Clone)"; return clone; }
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CloneTree(source, null, map);
 			foreach (Object o in map.Values)

@@ -98,6 +98,8 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
+			// UI graphics require a RectTransform, which Unity adds with them.
+			if (typeof(UI.Graphic).IsAssignableFrom(type) && !(transform is RectTransform)) AddComponent(typeof(RectTransform));
 			Component c = Attach((Component)Activator.CreateInstance(type, true));
 			Behaviour b = c as Behaviour;
 			if (b != null) Host.Refresh(b);

@@ -23,9 +23,9 @@ public class DriveTests : LevelTest
 		Assert.Equal(6, gm.currentDamage);
 		Assert.Same(spot.gameObject, gm.currentParkingspot);
 		Assert.Equal(GameManager.AllGameStates.INGAME, gm.currentGameState);
-		Assert.Equal("Letter 1", spot.name);
-		Assert.Equal(1, RALVENIXGameConstants.currentLetterNumber);
-		Assert.Equal("Letter 1 Icon", maskIcons.transform.GetChild(0).name);
+		Assert.Equal("Letter 3", spot.name);
+		Assert.Equal(3, RALVENIXGameConstants.currentLetterNumber);
+		Assert.Equal("Letter 3 Icon", maskIcons.transform.GetChild(0).name);
 		Assert.True(ui.rightHandControls.activeSelf);
 		Assert.False(ui.leftHandControls.activeSelf);
 	}
@@ -323,11 +323,13 @@ public class DriveTests : LevelTest
 		Assert.False(select.RHC.interactable);
 		Assert.True(gm.GetComponent<AudioSource>().enabled);
 		select.SelectLHC();
+		Host.Frame();
 		Assert.Equal(1, PlayerPrefs.GetInt("drive"));
 		Assert.False(select.LHC.interactable);
 		Assert.True(select.RHC.interactable);
 		Assert.True(ui.leftHandControls.activeSelf);
 		select.SelectRHC();
+		Host.Frame();
 		Assert.Equal(2, PlayerPrefs.GetInt("drive"));
 		Assert.True(ui.rightHandControls.activeSelf);
 		Assert.False(ui.leftHandControls.activeSelf);

@@ -99,6 +99,7 @@ public abstract class LevelTest : GameTest
 
 		GameObject canvas = Root("UI");
 		ui = canvas.AddComponent<UIManager>();
+		ui.onScreenUIPanel = Child(canvas, "OnScreenUI");
 		ui.lives = new[] { Child(canvas, "Life1"), Child(canvas, "Life2"), Child(canvas, "Life3") };
 		ui.leftHandControls = Child(canvas, "LeftHand");
 		ui.rightHandControls = Child(canvas, "RightHand");
