@@ -47,4 +47,9 @@ namespace UnityEngine.UI
 	{
 		public UnityEvent onClick = new UnityEvent();
 	}
+
+	public class Slider : Selectable
+	{
+		public float value;
+	}
 }

@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
 		MoPub.calls.Clear();
 		IAP.androidPurchasedItems.Clear();
 		EtceteraAndroid.alerts.Clear();
+		PlayGameServices.playerId = null;
 		foreach (KeyValuePair<FieldInfo, object> kv in initialStatics) kv.Key.SetValue(null, Copy(kv.Value));
 	}
 
