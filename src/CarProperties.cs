@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using iTSMain;
 using Prime31;
 using UnityEngine.UI;
 

@@ -1,6 +1,6 @@
 /// <summary>
 /// The older settings holder: the screen the game returns to and the city kind, through the shared
-/// instance constants, and the session's camera view, revive switch and damage counters.
+/// instance constants, and the session's camera view, revive switch and damage and road-rule counters.
 /// </summary>
 public class GameConstants
 {
@@ -27,4 +27,5 @@ public class GameConstants
 	// Kept for the session only.
 	public static bool isReviveOn;
 	public static int citydamage;
+	public static int signaldemage;
 }

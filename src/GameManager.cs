@@ -41,6 +41,11 @@ public class GameManager : MonoBehaviour
 	public bool ignoredRule;
 	public bool gotHitwithAi;
 	public float notificationTime;
+	// The coins the level's broken road rules cost, the speed the speed checks ask for, and whether the
+	// first level's explanation is showing.
+	public int totalCreditsDeducted;
+	public int minSpeedLimit = 50;
+	public bool explain;
 
 	// Coins paid for each star of a won level.
 	public int coinsPerStar = 10;

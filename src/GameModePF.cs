@@ -1,7 +1,7 @@
 /// <summary>
 /// The game mode, kept in RALVENIXGameConstants.gameModePF. The numbered city levels are mode 0, the
-/// mode the game starts in; RALVENIXGameConstants.GameMode.NormalMode and LEVEL name the same value.
-/// Free drive is also called PARKING_FREE.
+/// mode the game starts in; RALVENIXGameConstants.GameMode.NormalMode, LEVEL and CITY_DRIVING name the
+/// same value. Free drive is also called PARKING_FREE. GAME_MODE_NONE: back on the chapter screen.
 /// </summary>
 public enum GameModePF
 {
@@ -10,5 +10,7 @@ public enum GameModePF
 	CHALLENGE,
 	FREE_DRIVE,
 	PARKING_FREE = FREE_DRIVE,
-	BLUEPRINTS_DRIVING
+	BLUEPRINTS_DRIVING,
+	GAME_MODE_NONE,
+	CITY_DRIVING = NORMAL
 }

@@ -131,4 +131,76 @@ public class RALVENIXGameConstants
 	public static int[] intermScreenGarageCarOrder = { 0, 1, 2 };
 	public static string[] dailyRewards = { "100", "200", "300", "400", "500", "600", "1000" };
 	public static string[] dailyRewards_alternate = { "50", "100", "150", "200", "250", "300", "500" };
+
+	// Finishing a level: the cars catalogue, the city levels' letters and blueprints, the road
+	// rules and the pause menu.
+
+	// The cars' store product ids, and their store prices until the store answers with its own.
+	public const string IAP_AstonMartinAMRB = "car_astonmartin_amrb", IAP_Aston_Martin_DP100 = "car_astonmartin_dp100";
+	public const string IAP_BMWi8 = "car_bmw_i8", IAP_Chevrolet = "car_chevrolet_fnr", IAP_Ferrari512SM = "car_ferrari_512sm";
+	public const string IAP_HondaFCEV = "car_honda_fcev", IAP_Infinity_Turismo = "car_infinity_gran_turismo";
+	public const string IAP_Egoista_Lamborghini = "car_lamborghini_egoista", IAP_Vision_Tokyo = "car_mercedes_vision_tokyo";
+	public const string IAP_Mersedes_Ben = "car_mercedes_biome", IAP_Nissan_2020 = "car_nissan_2020";
+	public const string IAP_Renault_Gran_Turismo = "car_renault_alpine_gran_turismo", IAP_Renault_Coupe_C = "car_renault_coupe_c";
+	public static string AstonMartinAMRB_IAP = "$ 3.99", AstonMartinDP100_IAP = "$ 3.99", BMW_i8_IAP = "$ 3.99";
+	public static string Chevrolet_FNR_IAP = "$ 3.99", Ferrari512SM_IAP = "$ 3.99", HondaFCEV_IAP = "$ 3.99";
+	public static string Infinity_gran_turismo_IAP = "$ 3.99", Lamborghini_egoista_IAP = "$ 3.99", MercedesBenzVisionTokyo_IAP = "$ 3.99";
+	public static string Mersedes_biome_IAP = "$ 3.99", Nissan_2020_IAP = "$ 3.99", Renault_Alpine_Vision_Gran_Turismo_IAP = "$ 3.99";
+	public static string RenaultCoupeC_IAP = "$ 3.99";
+
+	// The blueprints each car needs; only the blueprint cars need any.
+	public static int BMW_i8_bluePrints = 7, Mersedes_biome_bluePrints = 12, Lamborghini_egoista_bluePrints = 14;
+	public static int Renault_Alpine_Vision_Gran_Turismo_bluePrints = 4;
+	public static int AstonMartinAMRB_bluePrints, AstonMartinDP100_bluePrints, Chevrolet_FNR_bluePrints, Ferrari512SM_bluePrints;
+	public static int HondaFCEV_bluePrints, Infinity_gran_turismo_bluePrints, MercedesBenzVisionTokyo_bluePrints;
+	public static int Nissan_2020_bluePrints, RenaultCoupeC_bluePrints, ToyotaFcv_bluePrints;
+
+	// Every car unlocked: the developer switch that Intro stores from its inspector.
+	public static bool UnlockEveryCar { get { return PlayerPrefsX.GetBool("UnlockEveryCar"); } }
+	public static bool TwinCitiesUnlocked, IntoTheFutureUnlocked, TwinCitiesPopupShown, IntoTheFuturePopupShown;
+
+	// The blueprints and clue letters collected, kept in PlayerPrefs like the pickups themselves.
+	public static int Collected_BMW_i8_bluePrints { get { return PlayerPrefs.GetInt("Collected_BMW_i8_bluePrints"); } set { PlayerPrefs.SetInt("Collected_BMW_i8_bluePrints", value); } }
+	public static int Collected_Lamborghini_egoista_bluePrints { get { return PlayerPrefs.GetInt("Collected_Lamborghini_egoista_bluePrints"); } set { PlayerPrefs.SetInt("Collected_Lamborghini_egoista_bluePrints", value); } }
+	public static int Collected_Mersedes_biome_bluePrints { get { return PlayerPrefs.GetInt("Collected_Mersedes_biome_bluePrints"); } set { PlayerPrefs.SetInt("Collected_Mersedes_biome_bluePrints", value); } }
+	public static int Collected_Renault_Alpine_Vision_Gran_Turismo_bluePrints { get { return PlayerPrefs.GetInt("Collected_Renault_Alpine_Vision_Gran_Turismo_bluePrints"); } set { PlayerPrefs.SetInt("Collected_Renault_Alpine_Vision_Gran_Turismo_bluePrints", value); } }
+	public static int BluePrintsCountChapter2 { get { return PlayerPrefs.GetInt("BluePrintsCountChapter2"); } set { PlayerPrefs.SetInt("BluePrintsCountChapter2", value); } }
+	public static int CollectedPasswordCount { get { return PlayerPrefs.GetInt("CollectedPasswordCount"); } set { PlayerPrefs.SetInt("CollectedPasswordCount", value); } }
+	public static int CollectedPasswordCountTemp { get { return PlayerPrefs.GetInt("CollectedPasswordCountTemp"); } set { PlayerPrefs.SetInt("CollectedPasswordCountTemp", value); } }
+
+	// The last pickup: the four collected counts summed, the next blueprint text, the car it was for,
+	// and the car unlocked by it for the CarUnlocked popup.
+	public static int TotalBluePrints;
+	public static int bluePrintsTextCount;
+	public static string lastCollectedBluePrintName;
+	public static string blipCarName;
+	public static int CarUnlockPopUpNumber;
+	public static bool isBluePrintCar;
+
+	// One password entry per clue letter, until Intro reads the saved PasswordArray.
+	static RALVENIXGameConstants()
+	{
+		passwordList = new int[LettersOrderinLevels.Length];
+	}
+
+	// The chapter being played, as the screens store it before reloading a level.
+	public static string ChapterName()
+	{
+		return PlayerPrefs.GetString("ChapterName");
+	}
+
+	// Play Games achievement ids.
+	public const string ACH_The_Accumulator = "ach_the_accumulator", ACH_The_Master_Collector = "ach_the_master_collector";
+	public const string ACH_IRIS_Explorer = "ach_iris_explorer", ACH_Garage_Owned = "ach_garage_owned";
+
+	// The coins a broken road rule costs.
+	public static int RoadSignsCoinsPenalty = 25;
+
+	// The pause menu's settings: volumes, tilt sensitivity, flipped controls, settings opened in a level,
+	// and the free drive's last city ("old" roadsigns or "new" roadsigns_New).
+	public static float sfx = 1, music = 1;
+	public static int tiltSensitivity = 1;
+	public static bool ControlsFlipped;
+	public static bool inGameSettings;
+	public static string LastRoamCity = "old";
 }

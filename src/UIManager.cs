@@ -1,14 +1,18 @@
 using System.Collections;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
 /// The level's on-screen interface: it shows what the game tells it (the lives left, the controls for
-/// the drive side, notifications for a time) and hands the driving buttons on to the player's car.
+/// the drive side, notifications for a time) and hands the driving buttons on to the player's car. Its
+/// pause button opens the Pause screen.
 /// </summary>
 public class UIManager : MonoBehaviour
 {
 	public static UIManager ui;
+	// The back key resumes the open Pause screen only while this is set.
+	public static bool IsEscapePause;
 
 	public GameObject[] lives;
 	public GameObject leftHandControls;
@@ -22,6 +26,13 @@ public class UIManager : MonoBehaviour
 	public GameObject blinkersNotification;
 	public Text distanceText;
 	public Button camButton2;
+	// The on-screen controls, the level timer's background, the coins won or lost with their reason, and
+	// the blueprint pickups' texts.
+	public GameObject onScreenUIPanel;
+	public GameObject timeTextBG;
+	public GameObject rewardPenaltyPanel;
+	public Text rewardPenaltyText;
+	public string[] bluePrintsTexts = { };
 
 	void Awake()
 	{
@@ -96,5 +107,28 @@ public class UIManager : MonoBehaviour
 	void HideBlinkersNotification()
 	{
 		blinkersNotification.SetActive(false);
+	}
+
+	// Shows the reason with the coins won or lost (none when 0) for three seconds.
+	public void ShowRewardPenaltyNotification(int coins, string reason)
+	{
+		rewardPenaltyText.text = coins == 0 ? reason : reason + "\n" + coins.ToString("+0;-0") + " COINS";
+		rewardPenaltyPanel.SetActive(true);
+		CancelInvoke("HideRewardPenaltyNotification");
+		Invoke("HideRewardPenaltyNotification", 3);
+	}
+
+	void HideRewardPenaltyNotification()
+	{
+		rewardPenaltyPanel.SetActive(false);
+	}
+
+	// The pause button: freezes the game, hides the controls and opens the Pause screen over the level.
+	public void PauseGame()
+	{
+		Time.timeScale = 0;
+		IsEscapePause = true;
+		onScreenUIPanel.SetActive(false);
+		SceneManager.LoadScene("Pause", LoadSceneMode.Additive);
 	}
 }

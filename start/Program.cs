@@ -64,15 +64,35 @@ public static class Program
 		Make(name, parent, true).AddComponent<Button>().onClick.AddListener(handler);
 	}
 
-	// The persistent objects the game expects from its first scene: analytics, dates, level loading, remote
-	// settings and promo images.
+	// The persistent objects the game expects from its first scene: analytics, dates, level loading with the
+	// cars catalogue (CarProperties keeps itself through the level loader's object), remote settings and
+	// promo images.
 	public static void BuildPersistentObjects()
 	{
 		Make("GAv4", null, true).AddComponent<GoogleAnalyticsV4>();
 		Make("DateMaster", null, true).AddComponent<DateMaster>();
-		Make("LevelDataManager", null, true).AddComponent<LevelDataManager>();
+		GameObject levelData = Make("LevelDataManager", null, true);
+		levelData.AddComponent<LevelDataManager>();
+		GameObject catalogue = Make("CarProperties", levelData.transform, false);
+		catalogue.AddComponent<CarProperties>().Cars = Catalogue();
+		catalogue.SetActive(true);
 		Make("RALVENIXDynamic", null, true).AddComponent<RALVENIXDynamic>();
 		Make("YoYoCaching", null, true).AddComponent<RALVENIXYoYocaching>();
+	}
+
+	// The cars as the inspector lists them: the first is owned from the start, the blueprint cars are won
+	// with blueprints, the others bought with coins.
+	static _CarProperties[] Catalogue()
+	{
+		string[] names = { "AstonMartinAMRB", "AstonMartinDP100", "BMW_i8", "Chevrolet_FNR", "Ferrari512SM", "HondaFCEV",
+			"Infinity_gran_turismo", "Lamborghini_egoista", "MercedesBenzVisionTokyo", "Mersedes_biome", "Nissan_2020",
+			"Renault_Alpine_Vision_Gran_Turismo", "RenaultCoupeC", "ToyotaFcv" };
+		string[] blueprintCars = { "BMW_i8", "Lamborghini_egoista", "Mersedes_biome", "Renault_Alpine_Vision_Gran_Turismo" };
+		return Array.ConvertAll(names, name =>
+		{
+			bool blueprints = Array.IndexOf(blueprintCars, name) >= 0;
+			return new _CarProperties { _CarName = name, _IsCarUnlocked = name == names[0], _UnlockByBluePrints = blueprints, _UnlockByCoin = name != names[0] && !blueprints };
+		});
 	}
 
 	// The Intro scene: the persistent objects, then the title screen with its exit popup and first-time

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -44,7 +45,8 @@ public class IntroTests : GameTest
 		Boot();
 		Assert.True(RALVENIXGameConstants.NoAdsPurchased);
 		Assert.Equal(combo, RALVENIXGameConstants.ComboPurchased);
-		Assert.Equal(new[] { "destroy banner_phone", "destroy exit_ad_phone" }, MoPub.calls);
+		// Intro and the cars catalogue (CarProperties) each destroy them on start.
+		Assert.Equal(new[] { "destroy banner_phone", "destroy exit_ad_phone" }, MoPub.calls.Distinct());
 	}
 
 	[Fact]
