@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 // The base of the tests that play a level: builds a level scene as Unity loads it (the game manager with
 // GamePlay, the player's car, the main camera with CarCameras and its compass, the minimap, the UI with
-// its driving buttons and blinkers, the audio, the city guide, a parking spot), inactive, wired as the
-// inspector would, then activated.
+// its driving buttons, blinkers and panels, the audio, the city guide, a parking spot), inactive, wired as
+// the inspector would, then activated.
 public abstract class LevelTest : GameTest
 {
 	protected GameManager gm;
@@ -55,6 +55,7 @@ public abstract class LevelTest : GameTest
 	protected void BuildLevel(int level)
 	{
 		RALVENIXGameConstants.startLevelNo = level;
+		roots.Clear();
 		SceneManager.LoadScene("roadsigns");
 		Host.Frame();
 		GameObject manager = Root("Game Manager");
@@ -109,6 +110,10 @@ public abstract class LevelTest : GameTest
 		ui.missedPopup = Child(canvas, "Popup", false);
 		ui.missedPopupText = Child(ui.missedPopup, "Text").AddComponent<Text>();
 		ui.blinkersNotification = Child(canvas, "BlinkersNotification", false);
+		ui.onScreenUIPanel = Child(canvas, "OnScreenUI");
+		ui.timeTextBG = Child(canvas, "TimeTextBG");
+		ui.rewardPenaltyPanel = Child(canvas, "RewardPenalty", false);
+		ui.rewardPenaltyText = Child(ui.rewardPenaltyPanel, "Text").AddComponent<Text>();
 		leftBlinker = Blinker(canvas, "LeftBlinker", Blinkers.BlinkerType.Left);
 		rightBlinker = Blinker(canvas, "RightBlinker", Blinkers.BlinkerType.Right);
 		leftBlinker.otherBlinker = rightBlinker;
