@@ -37,7 +37,7 @@ public class GameManager : MonoBehaviour
 	public bool isTimetrial;
 	public bool isSpeedLimitLevel;
 	public int maxTimeInSeconds;
-	public int minSpeedLimit;
+	public int minSpeedLimit = 50;
 	public bool multiParkingLevel;
 	public bool Drive;
 	public bool camStart;
@@ -48,6 +48,8 @@ public class GameManager : MonoBehaviour
 	public bool explain;
 	public float startTimer;
 	public int parkedSpots;
+	// The coins the level's broken road rules cost.
+	public int totalCreditsDeducted;
 
 	// Coins paid for each star of a won level.
 	public int coinsPerStar = 10;
