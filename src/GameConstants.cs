@@ -27,5 +27,7 @@ public class GameConstants
 	// Kept for the session only.
 	public static bool isReviveOn;
 	public static int citydamage;
+	// The menu the player came from.
+	public static string fromScreen = "";
 	public static int signaldemage;
 }

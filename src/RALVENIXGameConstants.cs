@@ -206,4 +206,17 @@ public class RALVENIXGameConstants
 	public static int tiltSensitivity = 1;
 	public static bool inGameSettings;
 	public static string LastRoamCity = "old";
+
+	// The settings screen: open or not, and the stored control type (0 touch, 1 buttons, 2 tilt) and gears.
+	public static bool SettingsOpen;
+	public static int CurrentControl
+	{
+		get { return PlayerPrefs.GetInt("CurrentControl"); }
+		set { PlayerPrefs.SetInt("CurrentControl", value); }
+	}
+	public static bool IsManualTransmission
+	{
+		get { return PlayerPrefsX.GetBool("IsManualTransmission"); }
+		set { PlayerPrefsX.SetBool("IsManualTransmission", value); }
+	}
 }

@@ -1,13 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleJSON;
 using UnityEngine.SceneManagement;
 using Prime31;
-using PlayerIOClient;
 using System.Text;
-using GoogleMobileAds;
 using System.Collections.Generic;
-using com.adcolony.ads;
 
 /// <summary>
 /// Settings screen: volume, control layout (hand, buttons, steering or tilt), tilt sensitivity,

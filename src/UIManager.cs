@@ -15,6 +15,7 @@ public class UIManager : MonoBehaviour
 	public static bool IsEscapePause;
 
 	public GameObject onScreenUIPanel;
+	public GameObject levelEndPanel;
 	public GameObject[] lives;
 	public GameObject leftHandControls;
 	public GameObject rightHandControls;
@@ -54,6 +55,14 @@ public class UIManager : MonoBehaviour
 		if (GameManager.gameManager == null)
 			return;
 		Accelerator(accelButton.isPressed ? 1 : brakeButton.isPressed ? -1 : 0);
+	}
+
+	// Whether the level that ended was won.
+	public bool bGameWon { get { return RALVENIXGameConstants.Level_win_lose; } }
+
+	public void HideOnScreenUI()
+	{
+		onScreenUIPanel.SetActive(false);
 	}
 
 	public void Accelerator(float value)

@@ -1,4 +1,5 @@
-// Stand-in for the Prime31 in-app billing combo plugin: there are no products, nothing is ever paid or restored.
+// Stand-in for the Prime31 in-app billing combo plugin: there are no products and nothing is ever paid;
+// restoring reports the purchases on record (androidPurchasedItems), which only a test's own call adds.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,6 +23,10 @@ namespace Prime31
 			Debug.Log("IAP: purchase " + productId + " failed: " + error);
 			completionHandler?.Invoke(false, error);
 		}
-		public static void restoreCompletedTransactions(Action<string> completionHandler) { Debug.Log("IAP: restoreCompletedTransactions: nothing to restore"); }
+		public static void restoreCompletedTransactions(Action<string> completionHandler)
+		{
+			Debug.Log("IAP: restoreCompletedTransactions: " + androidPurchasedItems.Count + " purchases");
+			foreach (GooglePurchase purchase in androidPurchasedItems.ToArray()) completionHandler(purchase.productId);
+		}
 	}
 }

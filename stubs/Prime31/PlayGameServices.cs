@@ -7,6 +7,8 @@ namespace Prime31
 	public static class PlayGameServices
 	{
 		public static string playerId;
+		// Why authenticate fails while nobody is signed in; a test may set another reason.
+		public static string authenticationError = "not signed in";
 
 		public static void signIn(string player) { playerId = player; Debug.Log("PlayGameServices: signed in " + player); }
 		public static bool isSignedIn() { return playerId != null; }
@@ -18,9 +20,8 @@ namespace Prime31
 				GPGManager.onAuthenticationSucceeded(playerId);
 				return;
 			}
-			const string error = "not signed in";
-			Debug.Log("PlayGameServices: sign-in failed: " + error);
-			GPGManager.onAuthenticationFailed(error);
+			Debug.Log("PlayGameServices: sign-in failed: " + authenticationError);
+			GPGManager.onAuthenticationFailed(authenticationError);
 		}
 		public static void signOut() { playerId = null; Debug.Log("PlayGameServices: signOut"); }
 		public static void showAchievements() { Debug.Log("PlayGameServices: showAchievements"); }

@@ -58,6 +58,11 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip oneShot) { played.Add(oneShot); }
 	}
 
+	public static class AudioListener
+	{
+		public static float volume = 1f;
+	}
+
 	// No physics world: a rigidbody holds its values, and the host delivers collisions.
 	public class Rigidbody : Component
 	{

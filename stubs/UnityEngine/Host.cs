@@ -42,7 +42,7 @@ namespace UnityEngine
 			quit = false; frameCount = 0; inFrame = inEndOfFrame = false; dataPath = null;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Time.Reset(); Input.Clear(true); PlayerPrefs.Clear(); Resources.Clear(); Shader.globals.Clear();
-			Application.targetFrameRate = -1;
+			Application.targetFrameRate = -1; AudioListener.volume = 1f; Android.Permission.requested.Clear();
 			SetScreen(1920, 1080, 420);
 			SceneManager.Reset(firstScene ?? SceneManager.buildScenes[0]);
 		}

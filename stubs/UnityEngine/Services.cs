@@ -202,3 +202,15 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }
+
+namespace UnityEngine.Android
+{
+	// The device's runtime permissions: none is granted until the player is asked; the requests are kept.
+	public static class Permission
+	{
+		public const string ExternalStorageWrite = "android.permission.WRITE_EXTERNAL_STORAGE";
+		public static readonly List<string> requested = new List<string>();
+		public static bool HasUserAuthorizedPermission(string permission) { return requested.Contains(permission); }
+		public static void RequestUserPermission(string permission) { Debug.Log("Permission requested: " + permission); requested.Add(permission); }
+	}
+}

@@ -41,6 +41,8 @@ namespace UnityEngine.UI
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
+		// The Image the selectable draws with, on its own object.
+		public Image image { get { return GetComponent<Image>(); } }
 	}
 
 	public class Button : Selectable
@@ -51,5 +53,10 @@ namespace UnityEngine.UI
 	public class Slider : Selectable
 	{
 		public float value;
+	}
+
+	public class Toggle : Selectable
+	{
+		public bool isOn;
 	}
 }

@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 		IAP.androidPurchasedItems.Clear();
 		EtceteraAndroid.alerts.Clear();
 		PlayGameServices.playerId = null;
+		PlayGameServices.authenticationError = "not signed in";
 		foreach (KeyValuePair<FieldInfo, object> kv in initialStatics) kv.Key.SetValue(null, Copy(kv.Value));
 	}
 
