@@ -153,6 +153,31 @@ public class SettingsTests : LevelTest
 	}
 
 	[Fact]
+	public void PanelsSwitchAndAfterALevelGoBackShowsTheLevelEndAgain()
+	{
+		BuildLevel(5);
+		ui.levelEndPanel = Make("LevelEnd");
+		gm.currentGameState = GameManager.AllGameStates.OTHER;
+		OpenSettings();
+		Assert.False(ui.levelEndPanel.activeSelf);
+		Assert.False(ui.onScreenUIPanel.activeSelf);
+		settings.ShowTutorials();
+		Assert.True(settings.tutorialsPanel.activeSelf);
+		Assert.False(settings.controlsPanel.activeSelf);
+		settings.ShowInstructorSelect(true);
+		Assert.True(settings.selectInstructorPanel.activeSelf);
+		Assert.False(settings.tutorialsPanel.activeSelf);
+		settings.ShowControlsPanel();
+		Assert.True(settings.controlsPanel.activeSelf);
+		Assert.False(settings.selectInstructorPanel.activeSelf);
+		settings.GoBack();
+		Host.Frame();
+		Assert.True(ui.levelEndPanel.activeSelf);
+		Assert.False(Loaded("Pause"));
+		Assert.False(Loaded("Settings"));
+	}
+
+	[Fact]
 	public void RestoringUnlocksOnlyTheCarsOnRecord()
 	{
 		OpenSettings();
