@@ -27,6 +27,9 @@ public class GameConstants
 	// Kept for the session only.
 	public static bool isReviveOn;
 	public static int citydamage;
+	// Rate-us is offered instead of the purchase button; offline it is off for the session.
+	public static bool dynamic_rateus = true;
+	public static int collectedStars;
 	// The menu the player came from.
 	public static string fromScreen = "";
 	public static int signaldemage;

@@ -219,4 +219,9 @@ public class RALVENIXGameConstants
 		get { return PlayerPrefsX.GetBool("IsManualTransmission"); }
 		set { PlayerPrefsX.SetBool("IsManualTransmission", value); }
 	}
+
+	// The store's coin packs and offers: product ids, and their localized prices once the store answers.
+	public const string IAP_PACK_1 = "coin_pack_1", IAP_PACK_2 = "coin_pack_2", IAP_PACK_3 = "coin_pack_3";
+	public static string CoinPack1_IAP = "", CoinPack2_IAP = "", CoinPack3_IAP = "";
+	public static string Combo_IAP = "", NoAds_IAP = "";
 }

@@ -28,6 +28,7 @@ public class UIManager : MonoBehaviour
 	public GameObject blinkersNotification;
 	public Text distanceText;
 	public Button camButton2;
+	public Text starsText;
 	bool driveChanged;
 	// The level timer's background, the coins won or lost with their reason, and the blueprint pickups'
 	// texts.
@@ -59,6 +60,11 @@ public class UIManager : MonoBehaviour
 
 	// Whether the level that ended was won.
 	public bool bGameWon { get { return RALVENIXGameConstants.Level_win_lose; } }
+
+	public void UpdateStars()
+	{
+		starsText.text = GameConstants.collectedStars.ToString();
+	}
 
 	public void HideOnScreenUI()
 	{

@@ -65,8 +65,8 @@ public static class Program
 	}
 
 	// The persistent objects the game expects from its first scene: analytics, dates, level loading with the
-	// cars catalogue (CarProperties keeps itself through the level loader's object), remote settings and
-	// promo images.
+	// cars catalogue (CarProperties keeps itself through the level loader's object), remote settings,
+	// promo images and store prices.
 	public static void BuildPersistentObjects()
 	{
 		Make("GAv4", null, true).AddComponent<GoogleAnalyticsV4>();
@@ -78,6 +78,7 @@ public static class Program
 		catalogue.SetActive(true);
 		Make("RALVENIXDynamic", null, true).AddComponent<RALVENIXDynamic>();
 		Make("YoYoCaching", null, true).AddComponent<RALVENIXYoYocaching>();
+		Make("G2WIAPHelper", null, true).AddComponent<G2WIAPHelper>();
 	}
 
 	// The cars as the inspector lists them: the first is owned from the start, the blueprint cars are won

@@ -19,6 +19,12 @@ public abstract class GameTest : IDisposable
 		Host.Reset();
 		MoPub.calls.Clear();
 		IAP.androidPurchasedItems.Clear();
+		IAP.products.Clear();
+		IAP.paymentApproved = false;
+		// The plugins' events lose the handlers of the objects the last test left behind.
+		foreach (Type type in typeof(IAP).Assembly.GetTypes())
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (type.Namespace == "Prime31" && typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		EtceteraAndroid.alerts.Clear();
 		PlayGameServices.playerId = null;
 		PlayGameServices.authenticationError = "not signed in";
