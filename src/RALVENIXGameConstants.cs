@@ -224,4 +224,8 @@ public class RALVENIXGameConstants
 	public const string IAP_PACK_1 = "coin_pack_1", IAP_PACK_2 = "coin_pack_2", IAP_PACK_3 = "coin_pack_3";
 	public static string CoinPack1_IAP = "", CoinPack2_IAP = "", CoinPack3_IAP = "";
 	public static string Combo_IAP = "", NoAds_IAP = "";
+
+	// Push notifications: the app's id at the push server, and whether a notification's link was opened.
+	public static string PNSID = "drivingschool_android";
+	public static bool isPNSURLOpened;
 }

@@ -97,7 +97,7 @@ public static class Program
 	}
 
 	// The Intro scene: the persistent objects, then the title screen with its exit popup and first-time
-	// intro panel (holding the character select).
+	// intro panel (holding the character select), and the push helper.
 	public static void BuildIntro()
 	{
 		BuildPersistentObjects();
@@ -113,6 +113,7 @@ public static class Program
 		intro.driveNowText = Make("DriveNowText", intro.gameItroPanel.transform, true).AddComponent<RectTransform>();
 		MakeButton("GotoLevelSelect", intro.gameItroPanel.transform, intro.GotoLevelSelect);
 		MakeButton("TapToContinue", root.transform, intro.TapToContinue);
+		Make("G2WPNSAndroid", root.transform, true).AddComponent<G2WPNSAndroid>();
 
 		root.SetActive(true);
 	}
