@@ -7,10 +7,13 @@ namespace UnityEngine
 		public int height { get; protected set; }
 	}
 
+	public enum TextureFormat { RGBA32 }
+
 	public class Texture2D : Texture
 	{
 		byte[] image;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
 		// Takes the size from a PNG header; other data leaves the texture as it was, as Unity does.
 		public bool LoadImage(byte[] data)

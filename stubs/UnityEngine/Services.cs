@@ -123,6 +123,7 @@ namespace UnityEngine
 
 	// Reads the placeholder files of src/Resources (copied beside the program): a .png gives a Texture2D
 	// (a Sprite when one is asked for), a .prefab an empty GameObject of that name. No file gives null.
+	// Each asset is loaded once: later loads of that path, of any type it is, give the same object.
 	public static class Resources
 	{
 		static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
@@ -132,26 +133,24 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type type)
 		{
-			string key = path + "|" + type.Name, file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+			string key = path + (type == typeof(Sprite) ? "|Sprite" : ""), file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			Object asset;
-			if (loaded.TryGetValue(key, out asset)) return asset;
-			if (File.Exists(file + ".png"))
+			if (!loaded.TryGetValue(key, out asset) && File.Exists(file + ".png"))
 			{
 				Texture2D texture = new Texture2D(2, 2);
 				texture.LoadImage(File.ReadAllBytes(file + ".png"));
 				texture.name = Path.GetFileName(path);
 				asset = type == typeof(Sprite) ? Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f) : texture;
 			}
-			else if (File.Exists(file + ".prefab"))
+			else if (asset == null && File.Exists(file + ".prefab"))
 			{
 				GameObject prefab = new GameObject(Path.GetFileName(path));
 				Host.objects.Remove(prefab);
 				prefab.isAsset = true;
 				asset = prefab;
 			}
-			if (asset != null && !type.IsInstanceOfType(asset)) asset = null;
 			if (asset != null) loaded[key] = asset;
-			return asset;
+			return asset != null && type.IsInstanceOfType(asset) ? asset : null;
 		}
 	}
 

@@ -31,6 +31,8 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
+		// The size of the sprite's rectangle, in pixels.
+		public void SetNativeSize() { ((RectTransform)transform).sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height); }
 	}
 
 	public class RawImage : Graphic

@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 		IAP.androidPurchasedItems.Clear();
 		EtceteraAndroid.alerts.Clear();
 		PlayGameServices.playerId = null;
+		IronSource.Agent.videoReady = false;
 		foreach (KeyValuePair<FieldInfo, object> kv in initialStatics) kv.Key.SetValue(null, Copy(kv.Value));
 	}
 
