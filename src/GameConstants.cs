@@ -1,6 +1,7 @@
 /// <summary>
 /// The older settings holder: the screen the game returns to and the city kind, through the shared
-/// instance constants, and the session's camera view, revive switch and damage and road-rule counters.
+/// instance constants, and the session's camera view, revive switch and damage and road-rule counters,
+/// where the level end returns to, and the new car popup's layout.
 /// </summary>
 public class GameConstants
 {
@@ -15,7 +16,10 @@ public class GameConstants
 	{
 		City_test,
 		Snow,
-		Rain
+		Rain,
+		Parking_garage,
+		Free_roam,
+		Free
 	}
 
 	public Scenes currentScene;
@@ -28,4 +32,11 @@ public class GameConstants
 	public static bool isReviveOn;
 	public static int citydamage;
 	public static int signaldemage;
+
+	// The level end: where the player came from ("city", "basement", "parking", "free") and whether home
+	// was chosen there, the chapter blip, and the new car popup's layout (1 or 2).
+	public static string fromScreen;
+	public static bool homeFromLevelEnd;
+	public static bool ShowNewChapterBlip;
+	public static int popupNumber = 1;
 }

@@ -6,7 +6,8 @@ using Prime31;
 /// The level's manager, on the object named "Game Manager"; it exists only while a level runs. When the
 /// level starts it finds the player's car and the parking spots and sets the damage the car can take.
 /// The rules set GAMEWIN or GAMELOSE; the level then ends once: the result is recorded where GameOver
-/// reads it, a win stores the stars, pays the coins and unlocks the next level, and GameOver loads.
+/// reads it, a win stores the stars, pays the coins (the stars' and the car's payoff) and unlocks the next
+/// level, and GameOver loads.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
@@ -21,6 +22,8 @@ public class GameManager : MonoBehaviour
 	public CompanionSelect CompanionSelect = new CompanionSelect();
 
 	public GameObject temp;
+	// The level's object that holds the player's car.
+	public Transform carsContainer;
 	public VehicleControl myCar;
 	public Cars curCar;
 	public Rigidbody myCarRigidbody;
@@ -95,6 +98,7 @@ public class GameManager : MonoBehaviour
 		RALVENIXGameConstants.Level_win_lose = won;
 		RALVENIXGameConstants.currentStarCount = 0;
 		RALVENIXGameConstants.bonusCoinsEarned = 0;
+		RALVENIXGameConstants.carPayoffEarned = won ? CarProperties._instance.Cars.First(car => car._CarName == RALVENIXGameConstants.CurrentCar).CarPayOff : 0;
 		if (won)
 		{
 			// Three stars without a hit, two with at least half the health left, else one.

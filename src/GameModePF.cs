@@ -1,7 +1,8 @@
 /// <summary>
 /// The game mode, kept in RALVENIXGameConstants.gameModePF. The numbered city levels are mode 0, the
-/// mode the game starts in; RALVENIXGameConstants.GameMode.NormalMode, LEVEL and CITY_DRIVING name the
-/// same value. Free drive is also called PARKING_FREE. GAME_MODE_NONE: back on the chapter screen.
+/// mode the game starts in; RALVENIXGameConstants.GameMode.NormalMode, LEVEL, CITY_DRIVING, CAMPAIGN and
+/// ORIGINAL name the same value. Free drive is also called PARKING_FREE. GAME_MODE_NONE: back on the
+/// chapter screen.
 /// </summary>
 public enum GameModePF
 {
@@ -12,5 +13,7 @@ public enum GameModePF
 	PARKING_FREE = FREE_DRIVE,
 	BLUEPRINTS_DRIVING,
 	GAME_MODE_NONE,
-	CITY_DRIVING = NORMAL
+	CITY_DRIVING = NORMAL,
+	CAMPAIGN = NORMAL,
+	ORIGINAL = NORMAL
 }

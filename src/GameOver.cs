@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System;
 using System.IO;
 using UnityEngine.SceneManagement;
-using NiobiumStudios;
 using Prime31;
 
 

@@ -10,4 +10,11 @@ public class Profile
 		get { return PlayerPrefs.GetInt("Crashes"); }
 		set { PlayerPrefs.SetInt("Crashes", value); }
 	}
+
+	// The first car is owned from the start.
+	public static int CarsOwned
+	{
+		get { return PlayerPrefs.GetInt("CarsOwned", 1); }
+		set { PlayerPrefs.SetInt("CarsOwned", value); }
+	}
 }

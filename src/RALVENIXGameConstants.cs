@@ -206,4 +206,49 @@ public class RALVENIXGameConstants
 	public static int tiltSensitivity = 1;
 	public static bool inGameSettings;
 	public static string LastRoamCity = "old";
+
+	// The level's end: the results screen (GameOver), the new car popup (NewCarUnlocked) and the blueprint
+	// info screen (InfoScreenManager).
+
+	// Saved values: the plays finished and, per level, the coins doubled by a video.
+	public static string KEY_GAMEPLAYCOUNT = "GamePlayCount";
+	public static string KEY_DOUBLECOINVIDEOCOUNT = "DoubleCoinVideoCount";
+	public static int GamePlayCounter { get { return PlayerPrefs.GetInt(KEY_GAMEPLAYCOUNT); } }
+	public static int SessionCounter;
+
+	// The level's result beyond the stars and coins: rewards, revives, free drive's coins.
+	public static bool isLevelRewarded, isChallengeRewarded;
+	public static int reviveCounter;
+	public static bool reviveWatchvideo;
+	public static bool isPlayingFreeDrive;
+	public static int coinsEarnedinTwins;
+
+	// The results screen's offers: store prices until the store answers, a rewarded video for double coins
+	// or the store's video coins, the daily reward, rating the game.
+	public static string Combo_IAP = "$ 9.99", NoAds_IAP = "$ 1.99";
+	public static bool isDoubleCoin, isRewardFromStore, ShowingDailyRewardsFromFreeGift, isRewardAvailable;
+	public static bool GarageFromLevelEnd;
+	public static string RateUsLink = "https://play.google.com/store/apps/details?id=com.example.parkinggame";
+	public static int RateUs_3_StarCountDay_1, RateUs_3_StarCountDay_2, RateUs_3_StarCountDay_3;
+	// Rating and the rate popups shown are kept in PlayerPrefs.
+	public static bool RateUsDone { get { return PlayerPrefsX.GetBool("RateUsDone"); } set { PlayerPrefsX.SetBool("RateUsDone", value); } }
+	public static int RateUsPopupCount { get { return PlayerPrefs.GetInt("RateUsPopupCount"); } set { PlayerPrefs.SetInt("RateUsPopupCount", value); } }
+	public static bool RateUs_3_StarPopupShownDay_1 { get { return PlayerPrefsX.GetBool("RateUs_3_StarPopupShownDay_1"); } set { PlayerPrefsX.SetBool("RateUs_3_StarPopupShownDay_1", value); } }
+	public static bool RateUs_3_StarPopupShownDay_2 { get { return PlayerPrefsX.GetBool("RateUs_3_StarPopupShownDay_2"); } set { PlayerPrefsX.SetBool("RateUs_3_StarPopupShownDay_2", value); } }
+	public static bool RateUs_3_StarPopupShownDay_3 { get { return PlayerPrefsX.GetBool("RateUs_3_StarPopupShownDay_3"); } set { PlayerPrefsX.SetBool("RateUs_3_StarPopupShownDay_3", value); } }
+
+	// New cars: the popup shown per car of the catalogue, the cars unlocked (the first is owned from the
+	// start; kept in PlayerPrefs), the garage's car.
+	public static bool[] isCarUnlockPopUpShown = new bool[14];
+	public static int UnlockedCarsCount { get { return PlayerPrefs.GetInt("UnlockedCarsCount", 1); } set { PlayerPrefs.SetInt("UnlockedCarsCount", value); } }
+	public static int Last_Current_Index;
+	public const string ACH_Machine_Maven = "ach_machine_maven", ACH_Cyberage_Specialist = "ach_cyberage_specialist";
+	public const string ACH_The_Galactic_Collector = "ach_the_galactic_collector", ACH_The_Car_Gatherer = "ach_the_car_gatherer";
+
+	// The blueprint levels by car, and the letter screen's rotating text.
+	public static List<int> renaultLevels = new List<int> { 4, 10, 20, 30 };
+	public static List<int> bmwlevels = Enumerable.Range(35, 7).ToList();
+	public static List<int> biomeLevels = Enumerable.Range(42, 5).ToList();
+	public static List<int> lamboLevels = Enumerable.Range(47, 4).ToList();
+	public static int InfoTextCount;
 }

@@ -18,6 +18,11 @@ public class ScoreManager
 		return level == 1 || PlayerPrefs.GetInt("LevelUnlocked_" + level) == 1;
 	}
 
+	public static bool isNextLevelUnlocked(int level)
+	{
+		return IsLevelUnlocked(level + 1);
+	}
+
 	public static int GetStarsFor(int level)
 	{
 		return PlayerPrefs.GetInt("LevelStars_" + level);

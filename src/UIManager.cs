@@ -34,6 +34,8 @@ public class UIManager : MonoBehaviour
 	public GameObject rewardPenaltyPanel;
 	public Text rewardPenaltyText;
 	public string[] bluePrintsTexts = { };
+	// Whether the level was won, as GameManager recorded it for the end screens.
+	public bool bGameWon { get { return RALVENIXGameConstants.Level_win_lose; } }
 
 	void Awake()
 	{
@@ -132,6 +134,13 @@ public class UIManager : MonoBehaviour
 	void HideRewardPenaltyNotification()
 	{
 		rewardPenaltyPanel.SetActive(false);
+	}
+
+	// The button that sends the player on to the tunnel into the next city; the screens that leave the
+	// level clear the flag.
+	public void GotoTunnelButton()
+	{
+		RALVENIXGameConstants.ComingFromTunnel = true;
 	}
 
 	// The pause button: freezes the game, hides the controls and opens the Pause screen over the level.

@@ -145,13 +145,13 @@ public class DriveTests : LevelTest
 		Assert.Equal(2, RALVENIXGameConstants.currentStarCount);
 		Assert.Equal(2, ScoreManager.GetStarsFor(10));
 		Assert.True(ScoreManager.IsLevelUnlocked(11));
-		Assert.Equal(120, ScoreManager.GetCoinBalance());
+		Assert.Equal(130, ScoreManager.GetCoinBalance());
 		spot.AIwin();
 		Assert.Equal(GameManager.AllGameStates.GAMEWIN, gm.currentGameState);
 		Host.Frame();
 		Assert.Equal("GameOver", ActiveScene);
 		Assert.Equal(GameStates.GAME_WIN, RALVENIXGameConstants.gameState);
-		Assert.Equal(120, ScoreManager.GetCoinBalance());
+		Assert.Equal(130, ScoreManager.GetCoinBalance());
 	}
 
 	[Fact]

@@ -43,7 +43,7 @@ public class FinishLevelTests : LevelTest
 		Assert.True(RALVENIXGameConstants.Level_win_lose);
 		Assert.Equal(3, ScoreManager.GetStarsFor(3));
 		Assert.True(ScoreManager.IsLevelUnlocked(4));
-		Assert.Equal(30, ScoreManager.GetCoinBalance());
+		Assert.Equal(40, ScoreManager.GetCoinBalance());
 
 		BuildLevel(10);
 		ParkCheck blueprint = Zone(spot.gameObject);
