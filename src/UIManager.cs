@@ -36,6 +36,8 @@ public class UIManager : MonoBehaviour
 	public GameObject rewardPenaltyPanel;
 	public Text rewardPenaltyText;
 	public string[] bluePrintsTexts = { };
+	// Whether the level was won, as GameManager recorded it for the end screens.
+	public bool bGameWon { get { return RALVENIXGameConstants.Level_win_lose; } }
 
 	void Awake()
 	{
@@ -57,9 +59,6 @@ public class UIManager : MonoBehaviour
 			return;
 		Accelerator(accelButton.isPressed ? 1 : brakeButton.isPressed ? -1 : 0);
 	}
-
-	// Whether the level that ended was won.
-	public bool bGameWon { get { return RALVENIXGameConstants.Level_win_lose; } }
 
 	public void UpdateStars()
 	{
@@ -147,6 +146,13 @@ public class UIManager : MonoBehaviour
 	void HideRewardPenaltyNotification()
 	{
 		rewardPenaltyPanel.SetActive(false);
+	}
+
+	// The button that sends the player on to the tunnel into the next city; the screens that leave the
+	// level clear the flag.
+	public void GotoTunnelButton()
+	{
+		RALVENIXGameConstants.ComingFromTunnel = true;
 	}
 
 	// The pause button: freezes the game, hides the controls and opens the Pause screen over the level.

@@ -28,6 +28,7 @@ public abstract class GameTest : IDisposable
 		EtceteraAndroid.alerts.Clear();
 		PlayGameServices.playerId = null;
 		PlayGameServices.authenticationError = "not signed in";
+		IronSource.Agent.videoReady = false;
 		foreach (KeyValuePair<FieldInfo, object> kv in initialStatics) kv.Key.SetValue(null, Copy(kv.Value));
 	}
 
