@@ -9,7 +9,8 @@ public class GameConstants
 
 	public enum Scenes
 	{
-		MODE_SELECT
+		MODE_SELECT,
+		CAR_SELECT
 	}
 
 	public enum Modes
@@ -34,6 +35,8 @@ public class GameConstants
 	// Rate-us is offered instead of the purchase button; offline it is off for the session.
 	public static bool dynamic_rateus = true;
 	public static int collectedStars;
+	// A new car waits in the garage: its button shows the badge.
+	public static bool ShowNewxCarBlip;
 	public static int signaldemage;
 
 	// The level end: where the player came from ("city", "basement", "parking", "free") and whether home

@@ -1,7 +1,7 @@
 /// <summary>
 /// The game mode, kept in RALVENIXGameConstants.gameModePF. The numbered city levels are mode 0, the
-/// mode the game starts in; RALVENIXGameConstants.GameMode.NormalMode, LEVEL, CITY_DRIVING, CAMPAIGN and
-/// ORIGINAL name the same value. Free drive is also called PARKING_FREE. GAME_MODE_NONE: back on the
+/// mode the game starts in; RALVENIXGameConstants.GameMode.NormalMode, LEVEL, CITY_DRIVING, CAMPAIGN,
+/// ORIGINAL and PLANET_FORMSPRING name the same value. Free drive is also called PARKING_FREE. GAME_MODE_NONE: back on the
 /// chapter screen.
 /// </summary>
 public enum GameModePF
@@ -15,5 +15,6 @@ public enum GameModePF
 	GAME_MODE_NONE,
 	CITY_DRIVING = NORMAL,
 	CAMPAIGN = NORMAL,
-	ORIGINAL = NORMAL
+	ORIGINAL = NORMAL,
+	PLANET_FORMSPRING = NORMAL
 }

@@ -271,4 +271,14 @@ public class RALVENIXGameConstants
 	public static List<int> biomeLevels = new List<int> { 42, 45 };
 	public static List<int> lamboLevels = new List<int> { 49 };
 	public static int InfoTextCount;
+
+	// The garage: the coins bought in the store (their key), the coins spent and the colour picker bought
+	// (kept in PlayerPrefs), whether it was opened from the new car popup, its achievements, and the first
+	// launch's car.
+	public static string KEY_COINBALANCE_PURCHASE = "CoinBalancePurchase";
+	public static int TotalCreditsUsed { get { return PlayerPrefs.GetInt("TotalCreditsUsed"); } set { PlayerPrefs.SetInt("TotalCreditsUsed", value); } }
+	public static bool IsColorPickerPurchased { get { return PlayerPrefsX.GetBool("IsColorPickerPurchased"); } set { PlayerPrefsX.SetBool("IsColorPickerPurchased", value); } }
+	public static bool comingFromCarUnlockPopUp;
+	public const string ACH_Astro_Ace = "ach_astro_ace", ACH_The_Ultimate_Auto = "ach_the_ultimate_auto";
+	public static bool startedFirstTime { get { return PlayerPrefs.GetInt("startedFirstTime", 1) == 1; } set { PlayerPrefs.SetInt("startedFirstTime", value ? 1 : 0); } }
 }

@@ -13,6 +13,12 @@ public class ScoreManager
 		return P31Prefs.getInt(RALVENIXGameConstants.KEY_COINBALANCE, 0);
 	}
 
+	// The coins bought in the store, out of the balance.
+	public static int GetPurchasedCoins()
+	{
+		return P31Prefs.getInt(RALVENIXGameConstants.KEY_COINBALANCE_PURCHASE, 0);
+	}
+
 	public static bool IsLevelUnlocked(int level)
 	{
 		return level == 1 || PlayerPrefs.GetInt("LevelUnlocked_" + level) == 1;

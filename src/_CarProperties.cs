@@ -1,6 +1,7 @@
 /// <summary>
 /// One car of the catalogue (CarProperties.Cars): its name, whether it is owned and how it can be won,
-/// and its coin price, payoff, blueprints needed and store price, copied from RALVENIXGameConstants.
+/// and its coin price, payoff, blueprints needed and store price, copied from RALVENIXGameConstants; its
+/// place in the garage, health and speed bars, and store product id.
 /// </summary>
 [System.Serializable]
 public class _CarProperties
@@ -14,4 +15,9 @@ public class _CarProperties
 	public int CarPayOff;
 	public int CarBluePrints;
 	public string carPrice;
+	public bool _UnlockByLevel;
+	public int _CarNumbInGarage;
+	public int _Health;
+	public int _Speed;
+	public string _IAP_id;
 }

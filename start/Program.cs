@@ -81,19 +81,28 @@ public static class Program
 		Make("G2WIAPHelper", null, true).AddComponent<G2WIAPHelper>();
 	}
 
-	// The cars as the inspector lists them: the first is owned from the start, the blueprint cars are won
-	// with blueprints, the others bought with coins.
+	// The cars as the inspector lists them, in garage order: the first is owned from the start, the blueprint
+	// cars are won with blueprints, the others bought with coins; each but the last can be bought in the store.
 	static _CarProperties[] Catalogue()
 	{
 		string[] names = { "AstonMartinAMRB", "AstonMartinDP100", "BMW_i8", "Chevrolet_FNR", "Ferrari512SM", "HondaFCEV",
 			"Infinity_gran_turismo", "Lamborghini_egoista", "MercedesBenzVisionTokyo", "Mersedes_biome", "Nissan_2020",
 			"Renault_Alpine_Vision_Gran_Turismo", "RenaultCoupeC", "ToyotaFcv" };
+		string[] ids = { RALVENIXGameConstants.IAP_AstonMartinAMRB, RALVENIXGameConstants.IAP_Aston_Martin_DP100, RALVENIXGameConstants.IAP_BMWi8,
+			RALVENIXGameConstants.IAP_Chevrolet, RALVENIXGameConstants.IAP_Ferrari512SM, RALVENIXGameConstants.IAP_HondaFCEV,
+			RALVENIXGameConstants.IAP_Infinity_Turismo, RALVENIXGameConstants.IAP_Egoista_Lamborghini, RALVENIXGameConstants.IAP_Vision_Tokyo,
+			RALVENIXGameConstants.IAP_Mersedes_Ben, RALVENIXGameConstants.IAP_Nissan_2020, RALVENIXGameConstants.IAP_Renault_Gran_Turismo,
+			RALVENIXGameConstants.IAP_Renault_Coupe_C, null };
 		string[] blueprintCars = { "BMW_i8", "Lamborghini_egoista", "Mersedes_biome", "Renault_Alpine_Vision_Gran_Turismo" };
-		return Array.ConvertAll(names, name =>
+		_CarProperties[] cars = new _CarProperties[names.Length];
+		for (int i = 0; i < names.Length; i++)
 		{
-			bool blueprints = Array.IndexOf(blueprintCars, name) >= 0;
-			return new _CarProperties { _CarName = name, _IsCarUnlocked = name == names[0], _UnlockByBluePrints = blueprints, _UnlockByCoin = name != names[0] && !blueprints };
-		});
+			bool blueprints = Array.IndexOf(blueprintCars, names[i]) >= 0;
+			cars[i] = new _CarProperties { _CarName = names[i], _IsCarUnlocked = i == 0, _UnlockByBluePrints = blueprints,
+				_UnlockByCoin = i > 0 && !blueprints, _UnlockByIAP = i > 0 && ids[i] != null, _IAP_id = ids[i],
+				_CarNumbInGarage = i + 1, _Health = 3 + i % 4, _Speed = 120 + 5 * i };
+		}
+		return cars;
 	}
 
 	// The Intro scene: the persistent objects, then the title screen with its exit popup and first-time

@@ -40,9 +40,15 @@ namespace UnityEngine.UI
 		public Texture texture;
 	}
 
+	public struct ColorBlock
+	{
+		public Color normalColor, highlightedColor, pressedColor, disabledColor;
+	}
+
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
+		public ColorBlock colors;
 		// The Image the selectable draws with, on its own object.
 		public Image image { get { return GetComponent<Image>(); } }
 	}
