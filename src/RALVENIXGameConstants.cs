@@ -281,4 +281,8 @@ public class RALVENIXGameConstants
 	public static bool comingFromCarUnlockPopUp;
 	public const string ACH_Astro_Ace = "ach_astro_ace", ACH_The_Ultimate_Auto = "ach_the_ultimate_auto";
 	public static bool startedFirstTime { get { return PlayerPrefs.GetInt("startedFirstTime", 1) == 1; } set { PlayerPrefs.SetInt("startedFirstTime", value ? 1 : 0); } }
+
+	// The store: open over a screen, and the biggest coin pack bought.
+	public static bool isStoreLoaded;
+	public static bool HighestIapPurchased;
 }
