@@ -3,6 +3,7 @@
 /// </summary>
 public enum GameStates
 {
+	INTRO,
 	CHAPTER_SELECT,
 	LEVEL_SELECT,
 	GAME_PLAY,

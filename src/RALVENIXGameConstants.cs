@@ -285,4 +285,10 @@ public class RALVENIXGameConstants
 	// The store: open over a screen, and the biggest coin pack bought.
 	public static bool isStoreLoaded;
 	public static bool HighestIapPurchased;
+
+	// The daily rewards screen is showing.
+	public static bool DailyRewardOpen
+	{
+		get { return NiobiumStudios.DailyRewardsInterface.instance != null && NiobiumStudios.DailyRewardsInterface.instance.canvas.gameObject.activeInHierarchy; }
+	}
 }

@@ -66,7 +66,7 @@ public static class Program
 
 	// The persistent objects the game expects from its first scene: analytics, dates, level loading with the
 	// cars catalogue (CarProperties keeps itself through the level loader's object), remote settings,
-	// promo images and store prices.
+	// promo images, store prices and the back key.
 	public static void BuildPersistentObjects()
 	{
 		Make("GAv4", null, true).AddComponent<GoogleAnalyticsV4>();
@@ -79,6 +79,7 @@ public static class Program
 		Make("RALVENIXDynamic", null, true).AddComponent<RALVENIXDynamic>();
 		Make("YoYoCaching", null, true).AddComponent<RALVENIXYoYocaching>();
 		Make("G2WIAPHelper", null, true).AddComponent<G2WIAPHelper>();
+		Make("BackButtonHelper", null, true).AddComponent<RALVENIXBackButtonHelper>();
 	}
 
 	// The cars as the inspector lists them, in garage order: the first is owned from the start, the blueprint

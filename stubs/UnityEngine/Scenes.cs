@@ -68,15 +68,14 @@ namespace UnityEngine.SceneManagement
 			return op;
 		}
 
-		// Unity's synchronous unload: the scene leaves the loaded list now, its objects are destroyed at
-		// the end of the frame.
+		// Unity's synchronous unload: the scene leaves the loaded list and its objects are destroyed now.
 		public static bool UnloadScene(string sceneName)
 		{
 			SceneRecord record = loaded.Find(s => s.name == sceneName);
 			if (record == null) return false;
 			loaded.Remove(record);
 			foreach (GameObject go in Host.objects.ToArray())
-				if (go.transform.parent == null && go.ownScene == record) Object.Destroy(go);
+				if (go.transform.parent == null && go.ownScene == record) Host.DestroyNow(go);
 			if (activeRecord == record && loaded.Count > 0) activeRecord = loaded[0];
 			return true;
 		}
