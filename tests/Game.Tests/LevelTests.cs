@@ -17,7 +17,7 @@ public class LevelTests : GameTest
 	}
 
 	// The LevelSelect scene's screen, wired as the inspector would, then activated.
-	static LevelSelect OpenLevelSelect()
+	internal static LevelSelect OpenLevelSelect()
 	{
 		GameObject root = Make("LevelSelect", false);
 		LevelSelect select = root.AddComponent<LevelSelect>();

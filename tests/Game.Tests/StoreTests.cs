@@ -16,7 +16,7 @@ public class StoreTests : GameTest
 		SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Store") store = BuildStore(); };
 	}
 
-	static Store BuildStore()
+	internal static Store BuildStore()
 	{
 		GameObject root = Make("Store", false);
 		Store s = root.AddComponent<Store>();
