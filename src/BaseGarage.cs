@@ -1052,16 +1052,16 @@ public class BaseGarage : MonoBehaviour
 		if (PlayerPrefs.GetString ("CurrentCar") == LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName &&
 			LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._IsCarUnlocked && !RALVENIXGameConstants.comingFromCarUnlockPopUp) {
 
-			SelectCurrentCar.GetComponentInChildren<Text> ().text = "DRIVING";
-			SelectCurrentCar.GetComponentInChildren<Text> ().fontSize = 28;
+			SelectCurrentCar.GetComponentInChildren<Text> (true).text = "DRIVING";
+			SelectCurrentCar.GetComponentInChildren<Text> (true).fontSize = 28;
 			SelectCurrentCar.GetComponent<Image>().sprite = WhiteSelected;
 			// selectCar is indexed in garage order and needs one marker per car. Markers are only
 			// ever switched on here, never off.
 			selectCar[RALVENIXGameConstants.Last_Current_Index].SetActive (true);
 		} else {
 
-			SelectCurrentCar.GetComponentInChildren<Text> ().text = "DRIVE";
-			SelectCurrentCar.GetComponentInChildren<Text> ().fontSize = 35;
+			SelectCurrentCar.GetComponentInChildren<Text> (true).text = "DRIVE";
+			SelectCurrentCar.GetComponentInChildren<Text> (true).fontSize = 35;
 			SelectCurrentCar.GetComponent<Image>().sprite = YellowUnselected;
 		}
 
