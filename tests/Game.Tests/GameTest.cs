@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Prime31;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -57,6 +58,32 @@ public abstract class GameTest : IDisposable
 		GameObject go = Make(name, active);
 		go.transform.SetParent(parent.transform, false);
 		return go;
+	}
+
+	// A screen as its scene holds it: each public object, graphic, transform or sprite field that the
+	// inspector shows (an array: fourteen) wired to a child named after it (a button or slider drawn with its
+	// image), panels, popups and screens hidden; then activated.
+	protected static T Screen<T>() where T : MonoBehaviour
+	{
+		GameObject root = Make(typeof(T).Name, false);
+		T screen = root.AddComponent<T>();
+		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			if (type != typeof(GameObject) && type != typeof(Sprite) && !type.IsSubclassOf(typeof(Component)) || f.IsDefined(typeof(HideInInspector))) continue;
+			Array items = Array.CreateInstance(type, f.FieldType.IsArray ? 14 : 1);
+			for (int i = 0; i < items.Length; i++)
+			{
+				string name = f.Name + i;
+				GameObject child = type == typeof(Sprite) ? null : Child(root, name, !name.Contains("anel") && !name.Contains("opup") && !name.Contains("Screen"));
+				if (type.IsSubclassOf(typeof(Selectable))) child.AddComponent<Image>();
+				Component part = child == null ? null : type == typeof(Transform) ? child.transform : child.AddComponent(type == typeof(GameObject) ? typeof(Image) : type);
+				items.SetValue(part == null ? Sprite.Create(new Texture2D(1, 1) { name = name }, new Rect(0, 0, 1, 1), Vector2.zero, 100) : type == typeof(GameObject) ? part.gameObject : part, i);
+			}
+			f.SetValue(screen, f.FieldType.IsArray ? items : items.GetValue(0));
+		}
+		root.SetActive(true);
+		return screen;
 	}
 
 	protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }

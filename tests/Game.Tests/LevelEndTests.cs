@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Prime31;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -28,30 +27,6 @@ public class LevelEndTests : LevelTest
 			if (scene.name == "InfoScreen") foreach (Image slot in (info = Screen<InfoScreenManager>()).bluePrints) slot.gameObject.AddComponent<Animator>().enabled = false;
 			if (scene.name == "Loading") Make("Loading").AddComponent<LoadingScene>();
 		};
-	}
-
-	// A screen as its scene holds it: each public object, graphic or sprite field (an array: fourteen) wired
-	// to a child named after it, panels, popups and screens hidden; then activated.
-	static T Screen<T>() where T : MonoBehaviour
-	{
-		GameObject root = Make(typeof(T).Name, false);
-		T screen = root.AddComponent<T>();
-		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			if (type != typeof(GameObject) && type != typeof(Sprite) && !type.IsSubclassOf(typeof(Component))) continue;
-			Array items = Array.CreateInstance(type, f.FieldType.IsArray ? 14 : 1);
-			for (int i = 0; i < items.Length; i++)
-			{
-				string name = f.Name + i;
-				Component part = type == typeof(Sprite) ? null : Child(root, name, !name.Contains("anel") && !name.Contains("opup") && !name.Contains("Screen"))
-					.AddComponent(type == typeof(GameObject) ? typeof(Image) : type);
-				items.SetValue(part == null ? Sprite.Create(new Texture2D(1, 1) { name = name }, new Rect(0, 0, 1, 1), Vector2.zero, 100) : type == typeof(GameObject) ? part.gameObject : part, i);
-			}
-			f.SetValue(screen, f.FieldType.IsArray ? items : items.GetValue(0));
-		}
-		root.SetActive(true);
-		return screen;
 	}
 
 	// The rules end the level: GameOver loads and its screen starts.
