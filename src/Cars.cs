@@ -175,8 +175,25 @@ public class Cars : MonoBehaviour
         blinkerAudio.PlayOneShot(AudioManager.aud.blipAudio);
     }
 
+    /// <summary>
+    /// Paints the body (and the doors) with material num of myMaterials, in their colour slots, and
+    /// stores the choice.
+    /// </summary>
     public void SwitchColor(int num)
     {
+        Paint(body, myMaterialNumInOrder, num);
+        Paint(leftDoor, leftDoorMaterilNum, num);
+        Paint(rightDoor, rightDoorMaterialNum, num);
+        currentColor = num;
+    }
+
+    void Paint(Renderer part, int slot, int num)
+    {
+        if (part == null)
+            return;
+        Material[] materials = part.materials;
+        materials[slot] = myMaterials[num];
+        part.materials = materials;
     }
 
     /// <summary>

@@ -18,13 +18,14 @@ public class GarageTests : GameTest
 	}
 
 	// What the real car prefab holds and the placeholder (an empty object of the car's name) cannot: its
-	// Cars component with the car's name and five paints.
+	// Cars component with the car's name, five paints and the body they go on.
 	static GameObject Prefab(string car)
 	{
 		GameObject prefab = Resources.Load<GameObject>("CarsPrefab/" + car);
 		Cars cars = prefab.GetComponent<Cars>() ?? prefab.AddComponent<Cars>();
 		cars.carName = car;
 		cars.myMaterials = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
+		if (cars.body == null) (cars.body = prefab.AddComponent<MeshRenderer>()).materials = new Material[1];
 		return prefab;
 	}
 
@@ -163,6 +164,9 @@ public class GarageTests : GameTest
 		OpenGarage();
 		garage.ColorButton_MultipleColor_func(2);
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentColorOf_AstonMartinAMRB"));
+		Cars shown = ShownCars().Single();
+		Assert.Same(shown.myMaterials[2], shown.body.materials[0]);
+		Assert.Equal(2, shown.currentColor);
 		garage.ColorButton_MultipleColor_func(4);
 		Assert.True(garage.ColorSliderPurchase.activeSelf);
 		Assert.False(garage.ColorButtonParent.activeSelf);
