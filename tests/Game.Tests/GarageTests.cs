@@ -194,6 +194,40 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
+	public void PaidComboFromTheStoreOverTheGarageUnlocksTheShownCar()
+	{
+		PlayerPrefs.SetString("CurrentCar", "AstonMartinDP100");
+		OpenGarage();
+		Store store = null;
+		SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Store") store = StoreTests.BuildStore(); };
+		garage.OpenStore();
+		Host.Frame();
+		IAP.paymentApproved = true;
+		store.IAP_Combo();
+		Host.Frame();
+		Host.Frame();
+		Assert.Equal(new[] { false, false, true }, Buttons());
+	}
+
+	[Fact]
+	public void BackKeyClosesTheGaragePopupsAndLeavesByModeAndOrigin()
+	{
+		OpenGarage();
+		garage.CarLockedPopUp.SetActive(true);
+		RALVENIXGameConstants.gameModePF = GameModePF.CHALLENGE;
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Assert.False(garage.CarLockedPopUp.activeSelf);
+		Assert.Equal("LevelSelect_Challenge", ActiveScene);
+
+		RALVENIXGameConstants.gameModePF = GameModePF.NORMAL;
+		OpenGarage();
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Assert.Equal("ChapterSelect", ActiveScene);
+	}
+
+	[Fact]
 	public void GarageManagerShowsOneCarAtATimeAndStopsAtTheEnds()
 	{
 		MainCamera();

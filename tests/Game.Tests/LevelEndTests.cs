@@ -38,6 +38,26 @@ public class LevelEndTests : LevelTest
 	}
 
 	[Fact]
+	public void BackKeyOnTheResultsClosesTheFeedbackThenTheNoInternetPopupThenDoesNothing()
+	{
+		BuildLevel(5);
+		End(GameManager.AllGameStates.GAMELOSE);
+		results.FeedbackPanel.AddComponent<FeedbackScript>();
+		results.FeedbackPanel.SetActive(false);
+		results.FeedbackButton();
+		results.noInternetPopup.SetActive(true);
+		for (int press = 0; press < 3; press++)
+		{
+			Assert.Equal(press < 1, results.FeedbackPanel.activeSelf);
+			Assert.Equal(press < 2, results.noInternetPopup.activeSelf);
+			Host.PressKey(KeyCode.Escape);
+			Host.Frame();
+		}
+		Host.Frame();
+		Assert.Equal("GameOver", ActiveScene);
+	}
+
+	[Fact]
 	public void ResultsShowTheStarsAndCoinsOrTheFailureTheChallengePanelsAndTheCachedPromo()
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "results-" + Guid.NewGuid());
