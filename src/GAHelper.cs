@@ -43,6 +43,7 @@ public class GAHelper
 
 	public static void LogRichEvent(string eventName,params string[] properties)
 	{
+		Debug.Log("Rich Event: " + eventName + (properties.Length > 0 ? " - " + string.Join(" - ", properties) : ""));
 	}
 
 	public static void LogTiming(string timingCategory , long timing , string name, string label)

@@ -78,6 +78,7 @@ public class LevelEndTests : LevelTest
 		Assert.True(results.nextButton.GetComponent<Button>().interactable && results.ComboButton.activeSelf);
 		Assert.False(results.noAdsButton.activeSelf);
 		Assert.Equal(10, RALVENIXGameConstants.GamePlayCounter);
+		Assert.True(Printed("Rich Event: GPlays - 10"));
 		Assert.Equal(1, results.yoyoRawImage.texture.width);
 		results.Yoyo();
 		Assert.True(Printed("OpenURL: https://promo.example/"));
