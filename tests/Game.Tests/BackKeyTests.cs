@@ -81,9 +81,9 @@ public class BackKeyTests : GameTest
 		Host.Frame();
 		Back();
 		Assert.False(rewards.canvas.gameObject.activeSelf);
-		Assert.True(SceneManager.GetSceneByName("Store").isLoaded);
+		Assert.True(Loaded("Store"));
 		Back();
-		Assert.False(SceneManager.GetSceneByName("Store").isLoaded);
+		Assert.False(Loaded("Store"));
 		Assert.False(RALVENIXGameConstants.isStoreLoaded);
 		Assert.Equal("LevelSelect", ActiveScene);
 	}

@@ -16,8 +16,6 @@ public class FinishLevelTests : LevelTest
 		SceneManager.sceneLoaded += (scene, mode) => loads.Add(scene.name + (mode == LoadSceneMode.Additive ? " +" : ""));
 	}
 
-	static bool Loaded(string scene) { return SceneManager.GetSceneByName(scene).isLoaded; }
-
 	// A pickup's trigger zone, under the pickup (or spot) that it hides.
 	static ParkCheck Zone(GameObject pickup) { return Child(pickup, "Zone").AddComponent<ParkCheck>(); }
 

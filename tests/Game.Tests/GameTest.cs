@@ -87,5 +87,6 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
+	protected static bool Loaded(string scene) { return UnityEngine.SceneManagement.SceneManager.GetSceneByName(scene).isLoaded; }
 	protected static bool Printed(string text) { return Host.output.Exists(line => line.Contains(text)); }
 }

@@ -175,7 +175,7 @@ public class GarageTests : GameTest
 		Assert.False(RALVENIXGameConstants.IsColorPickerPurchased);
 		garage.ColorSliderStore();
 		Host.Frame();
-		Assert.True(SceneManager.GetSceneByName("Store").isLoaded);
+		Assert.True(Loaded("Store"));
 		Assert.False(garage.NotEnoughCoinsSlider.activeSelf);
 		Assert.Equal(300, Coins);
 

@@ -263,7 +263,7 @@ public class LevelEndTests : LevelTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(GameManager.AllGameStates.INGAME, gm.currentGameState);
 		Host.Run(0.2f);
-		Assert.False(SceneManager.GetSceneByName("InfoScreen").isLoaded);
+		Assert.False(Loaded("InfoScreen"));
 
 		Vector3 place = car.transform.position;
 		Child(Make("BMWi8_BluePrint 7"), "Zone").AddComponent<ParkCheck>().SendMessage("OnTriggerEnter", carCollider);
@@ -280,7 +280,7 @@ public class LevelEndTests : LevelTest
 		Assert.Equal("BMW_i8", RALVENIXGameConstants.CurrentCar);
 		Assert.Equal(2, Profile.CarsOwned);
 		Assert.Equal(GameManager.AllGameStates.INGAME, gm.currentGameState);
-		Assert.False(SceneManager.GetSceneByName("CarUnlocked").isLoaded);
+		Assert.False(Loaded("CarUnlocked"));
 	}
 
 	[Fact]
@@ -296,7 +296,7 @@ public class LevelEndTests : LevelTest
 		info.DriveButton();
 		Assert.Same(portal, gm.currentParkingspot);
 		Assert.True(gm.Drive && RALVENIXGameConstants.ComingFromTunnel && cam.miniMapObject.transform.GetChild(1).GetComponent<Canvas>().enabled);
-		Assert.False(DetectCity.instance.lettersPanel.activeSelf || SceneManager.GetSceneByName("InfoScreen").isLoaded);
+		Assert.False(DetectCity.instance.lettersPanel.activeSelf || Loaded("InfoScreen"));
 
 		SceneManager.LoadScene("InfoScreen", LoadSceneMode.Additive);
 		Host.Frame();

@@ -103,7 +103,7 @@ public class PauseTests : LevelTest
 		Assert.True(ui.onScreenUIPanel.activeSelf);
 		Assert.Equal(0.7f, RALVENIXGameConstants.sfx);
 		Assert.False(pause);
-		Assert.False(SceneManager.GetSceneByName("Pause").isLoaded);
+		Assert.False(Loaded("Pause"));
 	}
 
 	[Fact]
@@ -141,8 +141,8 @@ public class PauseTests : LevelTest
 		Pause pause = OpenPause();
 		pause.OpenSettings();
 		Host.Frame();
-		Assert.True(SceneManager.GetSceneByName("Settings").isLoaded);
-		Assert.False(SceneManager.GetSceneByName("Pause").isLoaded);
+		Assert.True(Loaded("Settings"));
+		Assert.False(Loaded("Pause"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(gm.gameObject.activeSelf);
 		Assert.True(UIManager.IsEscapePause);

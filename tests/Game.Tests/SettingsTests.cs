@@ -51,8 +51,6 @@ public class SettingsTests : LevelTest
 		Host.Frame();
 	}
 
-	static bool Loaded(string scene) { return SceneManager.GetSceneByName(scene).isLoaded; }
-
 	[Fact]
 	public void OpeningShowsTheStoredChoicesAndGoBackReturnsToTheChapterScreen()
 	{

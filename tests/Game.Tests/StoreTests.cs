@@ -69,7 +69,7 @@ public class StoreTests : GameTest
 		MoPub.calls.Clear();
 		store.BackButton();
 		Host.Frame();
-		Assert.False(SceneManager.GetSceneByName("Store").isLoaded);
+		Assert.False(Loaded("Store"));
 		Assert.False(RALVENIXGameConstants.isStoreLoaded);
 		Assert.Equal(new[] { "show banner_phone False" }, MoPub.calls);
 	}
@@ -139,8 +139,8 @@ public class StoreTests : GameTest
 		store.SettingsBtn();
 		store.DailyRewardButton();
 		Host.Frame();
-		Assert.True(SceneManager.GetSceneByName("Settings").isLoaded);
-		Assert.True(SceneManager.GetSceneByName("DailyReward").isLoaded);
+		Assert.True(Loaded("Settings"));
+		Assert.True(Loaded("DailyReward"));
 		Assert.True(RALVENIXGameConstants.ShowingDailyRewardsFromFreeGift);
 		GameObject daily = Make("DailyRewards", false);
 		NiobiumStudios.DailyRewardsInterface rewards = daily.AddComponent<NiobiumStudios.DailyRewardsInterface>();
@@ -192,9 +192,9 @@ public class StoreTests : GameTest
 		Assert.Equal("You have earned 3 stars!", offers.starsText.text);
 		Host.PressKey(KeyCode.Escape);
 		Host.Run(0.4f);
-		Assert.True(SceneManager.GetSceneByName("Offers").isLoaded);
+		Assert.True(Loaded("Offers"));
 		Host.Run(0.2f);
-		Assert.False(SceneManager.GetSceneByName("Offers").isLoaded);
+		Assert.False(Loaded("Offers"));
 	}
 
 	static GameObject RateUsScreen(out DynamicRateUs choice, out GameObject stars, out GameObject lambo)

@@ -12,11 +12,6 @@ public class TutorialTests : LevelTest
 		return Enumerable.Range(0, count).Select(i => Child(parent, "Page" + i, i == 0)).ToArray();
 	}
 
-	static bool Loaded(string scene)
-	{
-		return Enumerable.Range(0, SceneManager.sceneCount).Any(i => SceneManager.GetSceneAt(i).name == scene);
-	}
-
 	[Fact]
 	public void LevelIntroShowsTheSpeakerAndPagesThroughToTheDrive()
 	{
