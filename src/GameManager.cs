@@ -66,6 +66,8 @@ public class GameManager : MonoBehaviour
 		currentDrive = PlayerPrefs.GetInt("drive", 2) == 1 ? allDrives.LEFT_HAND : allDrives.RIGHT_HAND;
 		RALVENIXGameConstants.gameOverByPedestrian = false;
 		RALVENIXGameConstants.levelStartTime = Time.time;
+		// Unity keeps the time scale across loads; a level restarted from the pause menu starts at normal time.
+		Time.timeScale = 1;
 	}
 
 	// Every object of the level has woken by now.

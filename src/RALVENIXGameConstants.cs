@@ -251,7 +251,7 @@ public class RALVENIXGameConstants
 	public static string RateUsLink = "https://play.google.com/store/apps/details?id=com.example.parkinggame";
 	public static int RateUs_3_StarCountDay_1, RateUs_3_StarCountDay_2, RateUs_3_StarCountDay_3;
 	// Rating and the rate popups shown are kept in PlayerPrefs.
-	public static bool RateUsDone { get { return PlayerPrefsX.GetBool("RateUsDone"); } set { PlayerPrefsX.SetBool("RateUsDone", value); } }
+	public static bool RateUsDone { get { return PlayerPrefsX.GetBool("rated"); } set { PlayerPrefsX.SetBool("rated", value); } }
 	public static int RateUsPopupCount { get { return PlayerPrefs.GetInt("RateUsPopupCount"); } set { PlayerPrefs.SetInt("RateUsPopupCount", value); } }
 	public static bool RateUs_3_StarPopupShownDay_1 { get { return PlayerPrefsX.GetBool("RateUs_3_StarPopupShownDay_1"); } set { PlayerPrefsX.SetBool("RateUs_3_StarPopupShownDay_1", value); } }
 	public static bool RateUs_3_StarPopupShownDay_2 { get { return PlayerPrefsX.GetBool("RateUs_3_StarPopupShownDay_2"); } set { PlayerPrefsX.SetBool("RateUs_3_StarPopupShownDay_2", value); } }

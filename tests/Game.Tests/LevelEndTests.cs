@@ -172,6 +172,7 @@ public class LevelEndTests : LevelTest
 		results.RateUsNow();
 		Assert.False(results.RateUsPanel.activeSelf);
 		Assert.True(RALVENIXGameConstants.RateUsDone);
+		Assert.Equal(1, PlayerPrefs.GetInt("rated"));
 	}
 
 	[Fact]

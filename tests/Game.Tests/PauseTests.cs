@@ -166,4 +166,19 @@ public class PauseTests : LevelTest
 			Assert.Equal(restart.Value, loads);
 		}
 	}
+
+	[Fact]
+	public void RestartYesInACityLevelStartsTheRestartedLevelAtNormalTime()
+	{
+		BuildLevel(18);
+		Pause pause = OpenPause();
+		pause.Restart();
+		pause.RestartYes();
+		Host.Run(0.3f);
+		BuildLevel(18);
+		ui.accelButton.isDown();
+		Host.Run(2f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(car.speed > 5f);
+	}
 }
