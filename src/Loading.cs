@@ -32,13 +32,16 @@ public class Loading : MonoBehaviour
 	{
 		if(!load)
 		{
-			// The first instance persists across loads; any later copy destroys itself so only one
-			// loader runs.
+			// The first instance persists across loads; any later copy hands the new target to it and
+			// destroys itself so only one loader runs.
 			DontDestroyOnLoad(gameObject);
 			load = this;
 		}
 		else if (load != this)
+		{
+			load.LoadLevelWithPercentage(levelName);
 			Destroy(gameObject);
+		}
 	}
 
 	// Use this for initialization
@@ -69,6 +72,7 @@ public class Loading : MonoBehaviour
         // 90%.
         async = SceneManager.LoadSceneAsync(levelName);
         async.allowSceneActivation = true;
+        isLoaded = false;
 		while (!async.isDone)
 		{
 			loadingPercent.text = (async.progress * 100).ToString();
@@ -78,14 +82,16 @@ public class Loading : MonoBehaviour
 
 
             yield return null;
-			// Progress stalls at 0.9 until activation; at that point the text is forced to 100.
+			// Progress stalls at 0.9 until activation; at that point the text is forced to 100 and the
+			// menu is added once.
 			if (Mathf.Approximately(async.progress, 0.9f))
 			{
 				loadingPercent.text = "100";
 
                 Debug.Log("Ready");
 
-                SceneManager.LoadScene ("Level_1_1",LoadSceneMode.Additive); //Make Welcome Menu Visible
+                if (!isLoaded)
+                    SceneManager.LoadScene ("Level_1_1",LoadSceneMode.Additive); //Make Welcome Menu Visible
                 isLoaded = true;
             }
 		}

@@ -161,6 +161,8 @@ public class SceneComponentTests : GameTest
 		Assert.Equal(2, loaders.Count);
 		Assert.False(loaders[1]);
 		Assert.Same(loader, Object.FindObjectOfType<Loading>());
+		Host.Run(1);
+		Assert.Equal("Level_1_4", ActiveScene); // the surviving loader loads the new target
 	}
 
 	static ChapterStatus Chapter(string key)
