@@ -48,6 +48,7 @@ public class LevelSelect : MonoBehaviour	{
 		Time.timeScale = 1;
 
 		lastUnlockedLevel = int.Parse(RALVENIXGameConstants.lastUnlockedLevel);
+		tempLevelNo = "Level_1_" + lastUnlockedLevel;
 		if(lastUnlockedLevel <= 10)
 		{
 			RALVENIXGameConstants.LevelSelectSlideCount = 0;

@@ -141,6 +141,17 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void CarUnlockedPanelButtonPlaysTheLastUnlockedLevel()
+	{
+		UnlockUpTo(12);
+		LevelSelect select = OpenLevelSelect();
+		loads.Clear();
+		select.LevelCarUnlockedPanelPopup();
+		Host.Run(0.2f);
+		Assert.Equal(new[] { "Loading +", "roadsigns", "Level_1_12 +" }, loads);
+	}
+
+	[Fact]
 	public void OfflineBeyondTheGracePlaysShowsThePopupAndLoadsNothing()
 	{
 		Host.internetReachability = NetworkReachability.NotReachable;
