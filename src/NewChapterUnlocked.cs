@@ -20,7 +20,8 @@ public class NewChapterUnlocked : MonoBehaviour
     public void ViewNow()
     {
         GAHelper.LogEvent("Chapter Unlock Popup - View Now", "Tapped");
-        // Leaves this scene entirely, so the popup needs no destroy.
+        // Leaves this scene entirely, so the popup needs no destroy; time paused behind it resumes.
+        Time.timeScale = 1f;
         SceneManager.LoadScene("ChapterSelect");
     }
 }

@@ -43,8 +43,10 @@ public class ScreenTests : GameTest
 		Host.Frame();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(popup == null);
+		Time.timeScale = 0f;
 		Make("Popup").AddComponent<NewChapterUnlocked>().ViewNow();
 		Host.Frame();
 		Assert.Equal("ChapterSelect", ActiveScene);
+		Assert.Equal(1f, Time.timeScale);
 	}
 }
