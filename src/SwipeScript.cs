@@ -21,7 +21,7 @@ public class SwipeScript : MonoBehaviour
             {
                 secondPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 
-                currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+                currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y).normalized;
 
                 if (currentSwipe.y > 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
                 {
@@ -33,12 +33,12 @@ public class SwipeScript : MonoBehaviour
                     Debug.Log("down swipe");
 
                 }
-                if (currentSwipe.x < -1 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
+                if (currentSwipe.x < 0 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
                 {
                         Debug.Log("left swipe");
                     LevelSelect.instance.NextSlide();
                 }
-                if (currentSwipe.x > 1 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
+                if (currentSwipe.x > 0 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
                 {
                     Debug.Log("right swipe");
                     LevelSelect.instance.PreviousSlide();

@@ -121,7 +121,7 @@ public class LevelTests : GameTest
 		Host.MoveMouse(new Vector3(fromX, 300, 0));
 		Host.MouseButton(0, true);
 		Host.Frame();
-		Host.MoveMouse(new Vector3(toX, 300, 0));
+		Host.MoveMouse(new Vector3(toX, 304, 0)); // a few pixels of drift, as a finger makes
 		Host.MouseButton(0, false);
 		Host.Frame();
 	}
