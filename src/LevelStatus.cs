@@ -91,7 +91,7 @@ public class LevelStatus:MonoBehaviour {
 	{
 		if(LockImg != null)
 		{
-			LockImg.SetActive(false);
+			LockImg.SetActive(true);
 		}
 		
 		GetComponent<Button>().interactable = false;

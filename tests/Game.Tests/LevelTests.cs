@@ -235,6 +235,8 @@ public class LevelTests : GameTest
 		Assert.False(locked.GetComponent<Button>().interactable);
 		Assert.Equal(0.5f, locked.transform.GetChild(0).GetComponent<Text>().color.a);
 		Assert.DoesNotContain(lockedStars, s => s.activeSelf);
+		Assert.False(unlocked.transform.Find("lock").gameObject.activeSelf);
+		Assert.True(locked.transform.Find("lock").gameObject.activeSelf);
 	}
 
 	[Fact]
