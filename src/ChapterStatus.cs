@@ -96,7 +96,8 @@ public class ChapterStatus : MonoBehaviour {
 
 	public void HideToast()
 	{
-		// Clears the flag early, so the running coroutine still hides the toast when it ends.
+		// Stops the running toast, so it cannot hide a toast shown after this one.
+		StopAllCoroutines();
 		endcoroutine = false;
 		toast.SetActive(false);
 	}

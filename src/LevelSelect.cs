@@ -184,7 +184,7 @@ public class LevelSelect : MonoBehaviour	{
 	private Sprite GetSpriteFromResources (string name)
 	{
 		Texture2D _tex = Resources.Load (name) as Texture2D;
-		Sprite _sprite = Sprite.Create (_tex, new Rect (0, 0, _tex.width, _tex.height), new Vector2 (_tex.width / 2, _tex.height / 2), 100.0f);
+		Sprite _sprite = Sprite.Create (_tex, new Rect (0, 0, _tex.width, _tex.height), new Vector2 (0.5f, 0.5f), 100.0f);
 		return _sprite;
 	}
 
