@@ -646,13 +646,17 @@ public class GameOver : MonoBehaviour
                 i = 0;
             }
 
-            byte[] pngShot = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + i + ".yoyo");
-            // LoadImage resizes the texture to match the decoded image, so the 250x250 size only
-            // sets a starting buffer.
-            Texture2D texture = new Texture2D(250, 250, TextureFormat.RGBA32, false);
-            texture.LoadImage(pngShot);
+            // A promo whose image failed to download has no file; the image stays as it was.
+            if (File.Exists(Application.persistentDataPath + "/yoyoImg_" + i + ".yoyo"))
+            {
+                byte[] pngShot = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + i + ".yoyo");
+                // LoadImage resizes the texture to match the decoded image, so the 250x250 size only
+                // sets a starting buffer.
+                Texture2D texture = new Texture2D(250, 250, TextureFormat.RGBA32, false);
+                texture.LoadImage(pngShot);
 
-            yoyoRawImage.texture = texture;
+                yoyoRawImage.texture = texture;
+            }
             yoyoClickURL = PlayerPrefs.GetString("yoyo_click_url" + i);
 
             // If no click URL was stored for this promo, it falls back to the default store page.

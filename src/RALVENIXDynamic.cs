@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 /// <summary>
@@ -151,9 +152,9 @@ public class RALVENIXDynamic : MonoBehaviour
 
 					if(extras["latest_version"] != null)
 					{
-						// Parsed with the device culture, so the decimal separator the device
-						// expects affects whether the text parses.
-						if(float.TryParse(extras["latest_version"].ToString().Trim(), out tempLatestVersion))
+						// The server sends a dotted version (a number or text), so it is written and
+						// parsed with the invariant culture whatever decimal separator the device uses.
+						if(float.TryParse(System.Convert.ToString(extras["latest_version"], CultureInfo.InvariantCulture).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out tempLatestVersion))
 						{
 							RALVENIXGameConstants.latest_version = tempLatestVersion;
 						}
@@ -434,14 +435,12 @@ public class RALVENIXDynamic : MonoBehaviour
 					}
 
 					#endregion
-				}
 
 
 
 				#region Intersceen Screen Interupsell
 
-				// This region runs whenever result exists and reads extras directly, so it depends
-				// on extras being present.
+				// This region is part of the extras section and runs only when extras is present.
 				int tempinterScreenCarPrice = RALVENIXGameConstants.InterimScreenCarPriceRange;
 				bool isInterimScreenCarPriceRange = int.TryParse(extras["interimscreencarpricerange"].ToString().Trim(), out tempinterScreenCarPrice);
 
@@ -469,9 +468,8 @@ public class RALVENIXDynamic : MonoBehaviour
 				
 				int[] carsArr = new int[RALVENIXGameConstants.intermScreenGarageCarOrder.Length]; 
 				
-				// The loop bound is the combo order length while carsArr has the garage order
-				// length; keys are car0, car1 and so on.
-				for(int j=0;j<RALVENIXGameConstants.intermScreenComboUpsellOrder.Length;j++)
+				// One key a garage car: car0, car1 and so on up to the garage order length - 1.
+				for(int j=0;j<RALVENIXGameConstants.intermScreenGarageCarOrder.Length;j++)
 				{
 					int carOrder = int.Parse(hashOrder["car"+j].ToString());  
 					carsArr[j] = carOrder;
@@ -480,6 +478,7 @@ public class RALVENIXDynamic : MonoBehaviour
 				PlayerPrefsX.SetIntArray("GetintermScreenGarageCarOrder",carsArr);
 
 				#endregion
+				}
 				}
 
 

@@ -14,6 +14,7 @@ public class RALVENIXYoYocaching : MonoBehaviour {
 	public static string yoyoClickURL;
 
 	Dictionary <int, byte[]> savedYoYos = new Dictionary<int, byte[]>();
+	Texture2D yoyoTexture;
 
 	void Awake()
 	{
@@ -136,13 +137,17 @@ public class RALVENIXYoYocaching : MonoBehaviour {
 				currentYoYo = 0;
 			}
 			
-			var textureBytes = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_"+currentYoYo+ ".yoyo"); // Read png file from disk
+			// A promo whose image failed to download has no file; the image shown stays as it was.
+			if (File.Exists(Application.persistentDataPath + "/yoyoImg_"+currentYoYo+ ".yoyo"))
+			{
+				var textureBytes = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_"+currentYoYo+ ".yoyo"); // Read png file from disk
 
-			Texture2D texture = new Texture2D (1, 1); // create the texture
+				if (yoyoTexture == null) yoyoTexture = new Texture2D (1, 1); // create the texture once; each promo is loaded into it
 
-			texture.LoadImage (textureBytes); // load your png -- only png
+				yoyoTexture.LoadImage (textureBytes); // load your png -- only png
 
-			yoyoImage.texture = texture;
+				yoyoImage.texture = yoyoTexture;
+			}
 
 			currentYoYo++;
 

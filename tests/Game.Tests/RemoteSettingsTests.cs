@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -69,6 +70,33 @@ public class RemoteSettingsTests : GameTest, IDisposable
 		Assert.Equal(100, P31Prefs.getInt(RALVENIXGameConstants.KEY_COINBALANCE, 0));
 	}
 
+	[Fact]
+	public void AReplyWithoutExtrasStillStoresThePrizes()
+	{
+		server.document = server.document.Replace("\"extras\":", "\"unused\":");
+		Build<RALVENIXDynamic>();
+		RunUntil(() => PlayerPrefs.HasKey("DailyRewardsAlternate"));
+		Assert.Equal(45, RALVENIXGameConstants.InterstitialTimer);
+		Assert.Equal(500, RALVENIXGameConstants.CoinPack_1);
+	}
+
+	[Fact]
+	public void ATextVersionReadsOnACommaLocaleAndEveryGarageOrderEntryIsStored()
+	{
+		server.document = server.document.Replace("\"latest_version\": 1.6", "\"latest_version\": \"1.6\"").Replace("\"car2\": 0", "\"car2\": 0, \"car3\": 3");
+		RALVENIXGameConstants.intermScreenGarageCarOrder = new int[4];
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Build<RALVENIXDynamic>();
+			RunUntil(() => PlayerPrefs.HasKey("DailyRewardsAlternate"));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
+		Assert.Equal(1.6f, RALVENIXGameConstants.latest_version);
+		Assert.Equal(new[] { 1, 2, 0, 3 }, PlayerPrefsX.GetIntArray("GetintermScreenGarageCarOrder"));
+	}
+
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -107,6 +135,19 @@ public class RemoteSettingsTests : GameTest, IDisposable
 		Assert.Equal(2, PlayerPrefs.GetInt("currentyoyocount"));
 		yoyo.showYoYo(); // past the last promo: back to the first
 		Assert.Equal(1, PlayerPrefs.GetInt("currentyoyocount"));
+	}
+
+	[Fact]
+	public void APromoWhoseImageFailedToDownloadIsPassedOver()
+	{
+		server.document = server.document.Replace("promo.png?promo=2", "missing.png");
+		RawImage image = Make("Promo").AddComponent<RawImage>();
+		RALVENIXYoYocaching yoyo = Build<RALVENIXYoYocaching>(image);
+		RunUntil(() => Printed("www_yoyoImage error"));
+		yoyo.showYoYo();
+		yoyo.showYoYo();
+		Assert.Equal(2, PlayerPrefs.GetInt("currentyoyocount"));
+		Assert.Equal(1, image.texture.width);
 	}
 
 	[Fact]
