@@ -1055,17 +1055,17 @@ public class BaseGarage : MonoBehaviour
 			SelectCurrentCar.GetComponentInChildren<Text> (true).text = "DRIVING";
 			SelectCurrentCar.GetComponentInChildren<Text> (true).fontSize = 28;
 			SelectCurrentCar.GetComponent<Image>().sprite = WhiteSelected;
-			// selectCar is indexed in garage order and needs one marker per car. Markers are only
-			// ever switched on here, never off.
+			// selectCar is indexed in garage order and needs one marker per car. Only the driven
+			// car's marker is on; a car shown but not driven has its marker off.
 			selectCar[RALVENIXGameConstants.Last_Current_Index].SetActive (true);
 		} else {
 
 			SelectCurrentCar.GetComponentInChildren<Text> (true).text = "DRIVE";
 			SelectCurrentCar.GetComponentInChildren<Text> (true).fontSize = 35;
 			SelectCurrentCar.GetComponent<Image>().sprite = YellowUnselected;
+			selectCar[RALVENIXGameConstants.Last_Current_Index].SetActive (false);
 		}
 
-        selectCar[RALVENIXGameConstants.Last_Current_Index].SetActive(true);
 			// The displayed car number is one-based, so index 0 shows as 1.
 			carnumb = RALVENIXGameConstants.Last_Current_Index + 1;
 			CarNumber.text = carnumb.ToString ();
@@ -2366,14 +2366,16 @@ public class BaseGarage : MonoBehaviour
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
 			if (LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._UnlockByIAP) {
 				if (LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._IAP_id != null) {
-					GAHelper.LogRichEvent ("Get Car " + CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index]._CarNumbInGarage);
+					GAHelper.LogRichEvent ("Get Car " + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarNumbInGarage);
 					GAHelper.LogEvent ("Get Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "GamePlayCount", RALVENIXGameConstants.GamePlayCounter.ToString (), 1);
 					GAHelper.LogEvent ("Get Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "Last unlocked level", RALVENIXGameConstants.lastUnlockedLevel, 1);
 					GAHelper.LogEvent ("Get Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "Source", "Garage", 1);
 
-					// The callback runs when the store answers. It reads Last_Current_Index at
-					// that moment, so it applies to whichever car is shown then.
-					IAP.purchaseNonconsumableProduct (LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._IAP_id, delegate (bool didSucceed, string error) {
+					// The callback runs when the store answers, perhaps after the player has moved
+					// on to another car, so it applies to the car and index taken here.
+					_CarProperties boughtCar = LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index];
+					int boughtIndex = RALVENIXGameConstants.Last_Current_Index;
+					IAP.purchaseNonconsumableProduct (boughtCar._IAP_id, delegate (bool didSucceed, string error) {
 						// A failed or cancelled purchase changes nothing apart from the log line.
 						if (!didSucceed) {
 							Debug.Log ("purchase error: " + error);
@@ -2382,9 +2384,9 @@ public class BaseGarage : MonoBehaviour
 						GameServicesHelper.UnlockAchievements (RALVENIXGameConstants.ACH_Astro_Ace);
 						// The purchased car is stored as unlocked and becomes the current car at
 						// once, and prefs are saved so the unlock survives a quit right after.
-						P31Prefs.setBool ("CarIsUnlock_" + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName, true);
+						P31Prefs.setBool ("CarIsUnlock_" + boughtCar._CarName, true);
 
-						PlayerPrefs.SetString ("CurrentCar", LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName);
+						PlayerPrefs.SetString ("CurrentCar", boughtCar._CarName);
 						PlayerPrefs.Save ();
 						Profile.CarsOwned++;
 						RALVENIXGameConstants.UnlockedCarsCount++;
@@ -2410,14 +2412,14 @@ public class BaseGarage : MonoBehaviour
 							GameServicesHelper.UnlockAchievements (RALVENIXGameConstants.ACH_The_Ultimate_Auto);
 						}
 
-						GAHelper.LogRichEvent ("Buy Car " + CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index]._CarNumbInGarage);
-						GAHelper.LogEvent ("Buy Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "GamePlayCount", RALVENIXGameConstants.GamePlayCounter.ToString (), 1);
-						GAHelper.LogEvent ("Buy Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "Last unlocked level", RALVENIXGameConstants.lastUnlockedLevel, 1);
-						GAHelper.LogEvent ("Buy Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "Coin Balance", ScoreManager.GetCoinBalance ().ToString (), 1);
-						GAHelper.LogEvent ("Buy Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "Session-" + RALVENIXGameConstants.SessionCounter.ToString (), "Days -" + DateMaster.instance.returnDays ().ToString (), 1);
-						GAHelper.LogEvent ("Buy Car " + LocalGarageOrder [RALVENIXGameConstants.Last_Current_Index]._CarName + " : " + RALVENIXGameConstants.Last_Current_Index.ToString (), "Source", "Garage", 1);
+						GAHelper.LogRichEvent ("Buy Car " + boughtCar._CarNumbInGarage);
+						GAHelper.LogEvent ("Buy Car " + boughtCar._CarName + " : " + boughtIndex.ToString (), "GamePlayCount", RALVENIXGameConstants.GamePlayCounter.ToString (), 1);
+						GAHelper.LogEvent ("Buy Car " + boughtCar._CarName + " : " + boughtIndex.ToString (), "Last unlocked level", RALVENIXGameConstants.lastUnlockedLevel, 1);
+						GAHelper.LogEvent ("Buy Car " + boughtCar._CarName + " : " + boughtIndex.ToString (), "Coin Balance", ScoreManager.GetCoinBalance ().ToString (), 1);
+						GAHelper.LogEvent ("Buy Car " + boughtCar._CarName + " : " + boughtIndex.ToString (), "Session-" + RALVENIXGameConstants.SessionCounter.ToString (), "Days -" + DateMaster.instance.returnDays ().ToString (), 1);
+						GAHelper.LogEvent ("Buy Car " + boughtCar._CarName + " : " + boughtIndex.ToString (), "Source", "Garage", 1);
 
-						GAHelper.LogRichEvent ("Buy Car " + RALVENIXGameConstants.Last_Current_Index.ToString ());
+						GAHelper.LogRichEvent ("Buy Car " + boughtIndex.ToString ());
                         // The rebuild turns the stored unlock into flags and refreshes the panel
                         // on the next frame.
                         StartCoroutine(ReInit());
@@ -2512,13 +2514,13 @@ public class BaseGarage : MonoBehaviour
 				// split above compares the car price.
 				if(RALVENIXGameConstants.CoinsTwinCities < ScoreManager.GetPurchasedCoins()){
 
-                    GAHelper.LogEvent("Coin Spend levelwise", string.Format("{0} : {1}", RALVENIXGameConstants.ChapterName(), RALVENIXGameConstants.lastUnlockedLevel) + CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index]._CarName + " & " + RALVENIXGameConstants.Last_Current_Index.ToString() + " - Bought", CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
-                    GAHelper.LogEvent("Spend Coins", "Car Unlock - Bought", CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
+                    GAHelper.LogEvent("Coin Spend levelwise", string.Format("{0} : {1}", RALVENIXGameConstants.ChapterName(), RALVENIXGameConstants.lastUnlockedLevel) + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName + " & " + RALVENIXGameConstants.Last_Current_Index.ToString() + " - Bought", LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
+                    GAHelper.LogEvent("Spend Coins", "Car Unlock - Bought", LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
 
                 }else if(RALVENIXGameConstants.CoinsTwinCities >= ScoreManager.GetPurchasedCoins()){
 
-                    GAHelper.LogEvent("Spend Coins", "Car Unlock - Earned", CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
-                    GAHelper.LogEvent("Coin Spend levelwise", string.Format("{0} : {1}", RALVENIXGameConstants.ChapterName(), RALVENIXGameConstants.lastUnlockedLevel) + CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index]._CarName + " & " + RALVENIXGameConstants.Last_Current_Index.ToString() + " - Earned", CarProperties._instance.Cars[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
+                    GAHelper.LogEvent("Spend Coins", "Car Unlock - Earned", LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
+                    GAHelper.LogEvent("Coin Spend levelwise", string.Format("{0} : {1}", RALVENIXGameConstants.ChapterName(), RALVENIXGameConstants.lastUnlockedLevel) + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index]._CarName + " & " + RALVENIXGameConstants.Last_Current_Index.ToString() + " - Earned", LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue.ToString(), 1);
 
                 }
 				GameServicesHelper.UnlockAchievements (RALVENIXGameConstants.ACH_Astro_Ace);
@@ -2802,9 +2804,6 @@ public class BaseGarage : MonoBehaviour
 	//func to change in color palette (red,blue,green)
     public void SliderColorApplication(Color SliderVal)
     {
-        // The argument is replaced by ColorFromSlider, so the applied colour is always the field's
-        // current value, whatever was passed in.
-        SliderVal = ColorFromSlider;
         if (FindObjectOfType<Cars>() != null)
         {
             // Material slot 4 takes the slider colour, so each car's myMaterials must have at
@@ -2904,8 +2903,7 @@ public class BaseGarage : MonoBehaviour
             RALVENIXGameConstants.IsColorPickerPurchased = true;
 
 			Color tempColor = new Color(1,0,0,1);
-			// Because of the override in SliderColorApplication, the colour applied is
-			// ColorFromSlider, not this red.
+			// The picker starts on red, the slider's colour at 0.
 			SliderColorApplication (tempColor);
             // The new balance is the current balance minus the picker price. For example, 800 with
             // a price of 300 stores 500.
@@ -2998,8 +2996,8 @@ public class BaseGarage : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Jumps straight to a car; carNo is an index in garage order. Only the buttons and stats are
-	/// refreshed here, not the blueprint texts, icons, colours or navigation buttons.
+	/// Jumps straight to a car; carNo is an index in garage order. Only the buttons, stats and
+	/// navigation buttons are refreshed here, not the blueprint texts, icons or colours.
 	/// </summary>
 	public void OpenCar(int carNo){
 
@@ -3039,9 +3037,9 @@ public class BaseGarage : MonoBehaviour
 			IAPButton.gameObject.SetActive (true); 
 			SelectCurrentCar.gameObject.SetActive (false);
 
-			// The price key is built from the Cars object found in the scene. Because Destroy
-			// waits until frame end, that can still be the previous car.
-			string IAP_Name = GameObject.FindObjectOfType<Cars> ().carName + "_IAP";
+			// The price key is built from the car jumped to: the Cars object found in the scene can
+			// still be the previous car, since Destroy waits until frame end.
+			string IAP_Name = LocalGarageOrder [carNo]._CarName + "_IAP";
 			// The price comes from "<carName>_IAP" in PlayerPrefs, or "$ 0.99" if none is stored.
 			IAPButtonText.text = PlayerPrefs.GetString (IAP_Name, "$ 0.99");
 			print (PlayerPrefs.GetString (IAP_Name));
@@ -3060,7 +3058,7 @@ public class BaseGarage : MonoBehaviour
 			CoinButtonText.text = LocalGarageOrder [carNo].CoinValue.ToString ();
 			if (GameObject.FindObjectOfType<Cars> () != null) {
 
-				string IAP_Name = GameObject.FindObjectOfType<Cars> ().carName + "_IAP";
+				string IAP_Name = LocalGarageOrder [carNo]._CarName + "_IAP";
 				print ("IAP_Name " + IAP_Name);
 				print ("PlayerPrefs.GetString(IAP_Name) " + RALVENIXGameConstants.Mersedes_biome_IAP);
                 IAPButtonText.text = PlayerPrefs.GetString(IAP_Name, "$ 0.99");
@@ -3094,6 +3092,9 @@ public class BaseGarage : MonoBehaviour
 		}
 		CarSpeed.text = LocalGarageOrder [carNo]._Speed.ToString () + "mph";
 
+		// Next and Previous follow the car jumped to, as after a step.
+		NextButton.interactable = carNo < LocalGarageOrder.Count - 1;
+		PreviousButton.interactable = carNo > 0;
 	}
 	    
 }

@@ -36,11 +36,14 @@ public class DragMouseOrbit : MonoBehaviour
             _rotation.y = (_mouseOffset.x) * _sensitivity;
             _rotation.x = -(_mouseOffset.y) * _sensitivity;
             Vector3 finRot = transform.eulerAngles;
+            // eulerAngles reads a pitch just below zero as about 360, so the pitch is taken as a
+            // signed angle (about -1) before it is limited and eased.
+            finRot.x = Mathf.DeltaAngle(0, finRot.x);
+            Vector3 startRot = finRot;
             finRot += _rotation;
-            // Limits pitch to 0–30 degrees. eulerAngles wraps negative values to about 360, which
-            // then clamps to 30.
+            // Limits pitch to 0–30 degrees.
             finRot.x = Mathf.Clamp(finRot.x, 0, 30);
-            transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, finRot, smoothing * Time.deltaTime);
+            transform.eulerAngles = Vector3.Lerp(startRot, finRot, smoothing * Time.deltaTime);
             _mouseReference = Input.mousePosition;
         }
         if (Input.GetMouseButtonUp(0))

@@ -95,6 +95,17 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
+	public void JumpingToTheLastCarTurnsNextOff()
+	{
+		OpenGarage();
+		garage.OpenCar(CarProperties._instance.Cars.Length - 1);
+		Host.Frame();
+		Assert.Equal("ToyotaFcv", ShownCars().Single().carName);
+		Assert.False(garage.NextButton.interactable);
+		Assert.True(garage.PreviousButton.interactable);
+	}
+
+	[Fact]
 	public void CoinsUnlockTheCarOnlyWhenTheyCoverItAndTheStoreOnlyWhenPaid()
 	{
 		P31Prefs.setInt(RALVENIXGameConstants.KEY_COINBALANCE, 1500);
@@ -274,17 +285,24 @@ public class GarageTests : GameTest
 	{
 		DragMouseOrbit orbit = Make("Car").AddComponent<DragMouseOrbit>();
 		orbit._sensitivity = 1;
-		foreach (GameConstants.Scenes scene in new[] { GameConstants.Scenes.MODE_SELECT, GameConstants.Scenes.CAR_SELECT })
+		void Drag(Vector3 by)
 		{
-			GameConstants.constants.currentScene = scene;
 			Host.MouseButton(0, true);
 			Host.Frame();
-			Host.MoveMouse(Input.mousePosition + new Vector3(30, 0, 0));
+			Host.MoveMouse(Input.mousePosition + by);
 			Host.Frame();
 			Host.MouseButton(0, false);
 			Host.Frame();
 		}
+		foreach (GameConstants.Scenes scene in new[] { GameConstants.Scenes.MODE_SELECT, GameConstants.Scenes.CAR_SELECT })
+		{
+			GameConstants.constants.currentScene = scene;
+			Drag(new Vector3(30, 0, 0));
+		}
 		Assert.Equal(10f, orbit.transform.eulerAngles.y, 3);
+		orbit.transform.eulerAngles = new Vector3(-1, 10, 0); // pitched just below level: the drag stops at 0
+		Drag(new Vector3(0, 3, 0));
+		Assert.InRange(Mathf.DeltaAngle(0, orbit.transform.eulerAngles.x), -1f, 0f);
 		orbit.ResetCam();
 		Host.Run(1f);
 		Assert.Equal("Intro", ActiveScene);
