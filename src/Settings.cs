@@ -598,8 +598,8 @@ public class Settings : MonoBehaviour
     }
 
     /// <summary>
-    /// Right-hand steering: CurrentControl 0 like SelectLHC, but "drive" is not written; the hand
-    /// is kept only through FlipControls.
+    /// Right-hand steering: sets "drive" to 2 and CurrentControl to 0, like SelectLHC for the
+    /// other hand.
     /// </summary>
     public void SelectRHC()
     {
@@ -609,6 +609,7 @@ public class Settings : MonoBehaviour
         RightHandButtonSelect.interactable = true;
         RHCTilt.interactable = true;
 
+        PlayerPrefs.SetInt("drive", 2);
         PlayerPrefs.Save();
         RALVENIXGameConstants.CurrentControl = 0;
         GAHelper.LogEvent("Controls Selected - Touch - RHD (Settings menu)", "Tapped");
@@ -698,7 +699,7 @@ public class Settings : MonoBehaviour
     }
 
     /// <summary>
-    /// Buttons layout (CurrentControl 1) on the left hand, sending the "RHD" analytics label. The
+    /// Buttons layout (CurrentControl 1) on the left hand, sending the "LHD" analytics label. The
     /// "drive" key is left unchanged.
     /// </summary>
     public void SelectButtons()
@@ -709,7 +710,7 @@ public class Settings : MonoBehaviour
         RightHandButtonSelect.interactable = true;
         RHCTilt.interactable = true;
 
-        GAHelper.LogEvent("Controls Selected - Buttons - RHD (Settings menu)", "Tapped");
+        GAHelper.LogEvent("Controls Selected - Buttons - LHD (Settings menu)", "Tapped");
         PlayerPrefs.Save();
         RALVENIXGameConstants.CurrentControl = 1;
         if (GameManager.gameManager != null)

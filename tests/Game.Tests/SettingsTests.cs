@@ -151,6 +151,19 @@ public class SettingsTests : LevelTest
 	}
 
 	[Fact]
+	public void RightHandSteeringChosenAfterLeftHandIsShownOnReopening()
+	{
+		OpenSettings();
+		settings.SelectLHC();
+		settings.SelectRHC();
+		settings.GoBack();
+		Host.Frame();
+		OpenSettings();
+		Assert.Equal(2, PlayerPrefs.GetInt("drive"));
+		Assert.False(settings.flipControlsToggle.isOn || settings.RHC.interactable);
+	}
+
+	[Fact]
 	public void PanelsSwitchAndAfterALevelGoBackShowsTheLevelEndAgain()
 	{
 		BuildLevel(5);
