@@ -39,6 +39,10 @@ public class G2WPNSAndroid : MonoBehaviour
     {
         if ( !focus )
 		{
+			// Each handler is taken off first, so it stays subscribed once however often focus is lost.
+			GoogleCloudMessagingManager.registrationSucceededEvent -= onRegistrationReceived;
+			GoogleCloudMessagingManager.notificationReceivedEvent -= onNotificationReceived;
+			GoogleCloudMessagingManager.registrationFailedEvent -= onRegFailed;
 			GoogleCloudMessagingManager.registrationSucceededEvent += onRegistrationReceived;
 	  		GoogleCloudMessagingManager.notificationReceivedEvent += onNotificationReceived;
 	  		GoogleCloudMessagingManager.registrationFailedEvent += onRegFailed;

@@ -14,6 +14,7 @@ public class GAHelper
     //For posting events to Google Analytics
     public static void LogEvent(string eventCategory, string eventAction = "Tapped" )
     {
+        if(GoogleAnalyticsV4.instance!=null)
         GoogleAnalyticsV4.instance.LogEvent(new EventHitBuilder()
 			.SetEventCategory(eventCategory)
 			.SetEventAction(eventAction));
@@ -25,6 +26,7 @@ public class GAHelper
 
 	public static void LogEvent(string eventCategory,string eventAction,string eventLabel,long eventValue = 1)
 	{
+		if(GoogleAnalyticsV4.instance!=null)
 		GoogleAnalyticsV4.instance.LogEvent(new EventHitBuilder()
 			.SetEventCategory(eventCategory)
 			.SetEventAction(eventAction)
@@ -36,7 +38,8 @@ public class GAHelper
     //For checking what screens are being visited in Google Analytics Dashboard
     public static void LogScreen(string screenTitle)
     {
-		GoogleAnalyticsV4.instance.LogScreen(screenTitle);
+		if(GoogleAnalyticsV4.instance!=null)
+			GoogleAnalyticsV4.instance.LogScreen(screenTitle);
 		Debug.Log ("Google Analytics Screen: " + screenTitle);
     }
 

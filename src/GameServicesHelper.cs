@@ -122,11 +122,11 @@ public class GameServicesHelper : MonoBehaviour
 		}
 		
 		GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
-		
-		EtceteraAndroidManager.alertButtonClickedEvent += SignInHandler;
+		GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
 		
 		if(error.Contains("SERVICE_VERSION_UPDATE_REQUIRED"))
 		{
+			EtceteraAndroidManager.alertButtonClickedEvent += SignInHandler;
 			EtceteraAndroid.showAlert("Update Google Play Services","Unfortunately your Google Play Services App is not updated. Please update it with the latest version and restart the game.","Update Now");
 		}
 		else

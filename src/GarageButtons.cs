@@ -36,7 +36,7 @@ public class GarageButtons : MonoBehaviour {
 		// exist on the parent.
 		Button parentBtn = transform.parent.GetComponent<Button> ();
 		parentBtn.colors = parentColors;
-		if (GameConstants.ShowNewxCarBlip && SpawnerBlip == null) {
+		if (GameConstants.ShowNewxCarBlip && CarAndLevelUnlockManager.instance.GetLatestUnlockedCar2()<31 && SpawnerBlip == null) {
 			SpawnerBlip=new GameObject("SpawnerBlip");
 			SpawnerBlip.AddComponent<RectTransform>();
 			SpawnerBlip.transform.parent=transform;

@@ -303,10 +303,10 @@ public class NewCarUnlocked : MonoBehaviour
             // The new car starts with full health.
             GameManager.gameManager.currentDamage = GameManager.gameManager.maxDamage;
             UIManager.ui.UpdateDamage();
+            // Counted first, as in the campaign path, so a milestone is reached by this car itself.
+            Profile.CarsOwned++;
             #region Achievements
 
-            // Checked before CarsOwned is increased, so the milestone uses the count before this
-            // unlock.
             if (Profile.CarsOwned == 5)
             {
                 GameServicesHelper.UnlockAchievements(RALVENIXGameConstants.ACH_Machine_Maven);
@@ -327,9 +327,6 @@ public class NewCarUnlocked : MonoBehaviour
             //Setting Current Car
             PlayerPrefs.SetString("CurrentCar", CarProperties._instance.Cars[RALVENIXGameConstants.CarUnlockPopUpNumber]._CarName);
             PlayerPrefs.Save();
-            // Incremented after the achievement check in this path, but before it in the campaign
-            // path.
-            Profile.CarsOwned++;
 
             RALVENIXGameConstants.CarUnlockBlip = true;
             if (InterimScreen.instance != null)
