@@ -39,7 +39,7 @@ public class Checkpointer : MonoBehaviour
     }
     void PointAt()
     {
-        if (lookAtIndex < cp.Length)
+        if (lookAtIndex < cp.Length && arrow != null)
         {
             // cpPosition is only set by SetLast, so before the first checkpoint the arrow turns
             // toward the world origin.
@@ -50,6 +50,8 @@ public class Checkpointer : MonoBehaviour
     public void SetLast(int last)
     {
         lookAtIndex = last + 1;
+        if (arrow == null)
+            return;
         if (lookAtIndex < cp.Length)
         {
             cpPosition = cp[lookAtIndex].position;

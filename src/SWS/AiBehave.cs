@@ -21,7 +21,7 @@ namespace SWS{
 		void Update () 
 		{
 			if(fixedRotation)
-				this.transform.localRotation = Quaternion.Euler(new Vector3(this.transform.localRotation.x , this.transform.localRotation.y,0));
+				this.transform.localRotation = Quaternion.Euler(new Vector3(this.transform.localEulerAngles.x , this.transform.localEulerAngles.y,0));
 		}
 		
 		void OnTriggerEnter(Collider obj)

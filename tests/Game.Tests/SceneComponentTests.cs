@@ -112,6 +112,28 @@ public class SceneComponentTests : GameTest
 	}
 
 	[Fact]
+	public void PedestrianWithFixedRotationKeepsItsHeading()
+	{
+		AiBehave walker = Build<AiBehave>("Walker", w => { w.gameObject.AddComponent<minimalMove>(); w.fixedRotation = true; });
+		walker.transform.localEulerAngles = new Vector3(0, 90, 0);
+		Host.Run(1);
+		Assert.Equal(90f, walker.transform.localEulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void CheckpointsWithoutAnArrowGoOnQuietly()
+	{
+		GameObject root = Make("Checkpoints", false);
+		root.AddComponent<Checkpointer>();
+		Child(root, "1").AddComponent<CheckpointCollision>();
+		root.SetActive(true);
+		Host.Run(1);
+		root.transform.GetChild(0).SendMessage("OnTriggerEnter", Other("Car"));
+		Host.Run(1);
+		Assert.Empty(Host.exceptions);
+	}
+
+	[Fact]
 	public void WAndSSwitchTheTrafficRange()
 	{
 		GameObject go = Make("Traffic", false);
