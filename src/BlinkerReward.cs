@@ -50,7 +50,7 @@ public class BlinkerReward : MonoBehaviour {
     }
     void OnTriggerStay(Collider col)
     {
-        if (col.gameObject.tag == "Car")
+        if (col.gameObject.tag == "Car" && myCar != null)
         {
             // Left blinker wins if both are on.
             if (myCar.isLeftBlinkerOn)
@@ -67,7 +67,8 @@ public class BlinkerReward : MonoBehaviour {
     }
     void OnTriggerExit(Collider col)
     {
-        if (col.gameObject.tag == "Car")
+        // Only the recorded car's exit clears it; another car leaving first keeps it.
+        if (col.gameObject.tag == "Car" && col.transform.parent.parent.GetComponent<VehicleControl>() == myCar)
         {
             myCar = null;
             isActive = false;

@@ -825,6 +825,7 @@ public class CarCameras : MonoBehaviour
                         car.currentCamPos = Cars.allCamPos.interior;
                         overrideCam = true;
                         isBackCam = false;
+                        isSideCam = true;
                         GAHelper.LogEvent("Side View", "Tapped");
 
                     }
@@ -832,6 +833,7 @@ public class CarCameras : MonoBehaviour
                     {
                         overrideCam = false;
                         car.currentCamPos = Cars.allCamPos.bonet;
+                        isFarCam = true;
                         GAHelper.LogEvent("Far View", "Tapped");
 
                     }

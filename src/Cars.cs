@@ -144,9 +144,8 @@ public class Cars : MonoBehaviour
                 body.enabled = true;
                 if (character != null)
                     character.SetActive(true);
-                // Unlike the other branches, this one indexes leftBlinker without a length check,
-                // so the normal view needs at least one blinker.
-                myCar.leftBlinker[0].transform.parent.gameObject.SetActive(true);
+                if (myCar.leftBlinker.Length > 0)
+                    myCar.leftBlinker[0].transform.parent.gameObject.SetActive(true);
             }
         }
     }

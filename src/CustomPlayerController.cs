@@ -86,8 +86,8 @@ public class CustomPlayerController : MonoBehaviour
         if (RALVENIXGameConstants.gameModePF == GameModePF.BLUEPRINTS_DRIVING || RALVENIXGameConstants.gameModePF == GameModePF.FREE_DRIVE)
         {
             // In blueprint and free-drive modes, triggers named BluePrint or with a parent named
-            // Point cause no penalty; other.transform.parent must exist here.
-            if (other.transform.gameObject.name.Contains("BluePrint") || other.transform.parent.name.Contains("Point"))
+            // Point cause no penalty.
+            if (other.transform.gameObject.name.Contains("BluePrint") || other.transform.parent != null && other.transform.parent.name.Contains("Point"))
             {
                 return;
             }
@@ -160,7 +160,7 @@ public class CustomPlayerController : MonoBehaviour
 
         if (RALVENIXGameConstants.gameModePF == GameModePF.BLUEPRINTS_DRIVING || RALVENIXGameConstants.gameModePF == GameModePF.FREE_DRIVE)
         {
-            if (other.gameObject.transform.parent.name.Contains("BluePrint") || other.gameObject.name.Contains("Point"))
+            if (other.gameObject.transform.parent != null && other.gameObject.transform.parent.name.Contains("BluePrint") || other.gameObject.name.Contains("Point"))
             {
                 return;
             }

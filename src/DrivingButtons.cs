@@ -44,9 +44,11 @@ public class DrivingButtons : MonoBehaviour
             return;
         }
         // During the first play, the first press stops the blink; myAnimator and myImage are only
-        // set for accelerator and brake buttons.
-        myAnimator.enabled = false;
-        myImage.color = new Vector4(1, 1, 1, 1);
+        // set for accelerator and brake buttons, and only when they have them.
+        if (myAnimator != null)
+            myAnimator.enabled = false;
+        if (myImage != null)
+            myImage.color = new Vector4(1, 1, 1, 1);
     }
     public void isUp()
     {

@@ -238,6 +238,54 @@ public class DriveTests : LevelTest
 	}
 
 	[Fact]
+	public void BlinkerZoneKeepsItsCarWhileAnotherCarComesAndGoes()
+	{
+		BuildLevel(5);
+		BlinkerReward zone = Make("BlinkerZone").AddComponent<BlinkerReward>();
+		BoxCollider traffic = Child(Child(Make("Traffic"), "Colliders"), "Collider").AddComponent<BoxCollider>();
+		traffic.tag = "Car";
+		zone.SendMessage("OnTriggerEnter", carCollider);
+		zone.SendMessage("OnTriggerEnter", traffic);
+		zone.SendMessage("OnTriggerExit", traffic);
+		rightBlinker.StartBlinker();
+		zone.SendMessage("OnTriggerStay", carCollider);
+		Assert.Same(car, zone.myCar);
+		Assert.True(zone.rightBlinkerStarted);
+		zone.SendMessage("OnTriggerEnter", traffic);
+		zone.SendMessage("OnTriggerExit", carCollider);
+		zone.SendMessage("OnTriggerStay", traffic);
+		Assert.Null(zone.myCar);
+	}
+
+	[Fact]
+	public void BlueprintDriveTakesHitsAndTriggersFromObjectsAtTheSceneRoot()
+	{
+		RALVENIXGameConstants.gameModePF = GameModePF.BLUEPRINTS_DRIVING;
+		BuildLevel(5);
+		car.SendMessage("OnTriggerEnter", Make("Gate").AddComponent<BoxCollider>());
+		Crash("Obstacle");
+		Assert.Equal(2, gm.currentDamage);
+	}
+
+	[Fact]
+	public void ControlsWorkWithoutTheirOptionalParts()
+	{
+		BuildLevel(5);
+		car.leftBlinker = new GameObject[0];
+		Host.Frame();
+		DrivingButtons horn = Make("Horn").AddComponent<DrivingButtons>();
+		GameObject bare = Make("Accelerator", false);
+		bare.AddComponent<Image>();
+		DrivingButtons pedal = bare.AddComponent<DrivingButtons>();
+		pedal.isAcce = true;
+		bare.SetActive(true);
+		Host.Frame();
+		horn.isDown();
+		pedal.isDown();
+		Assert.True(horn.isPressed && pedal.isPressed);
+	}
+
+	[Fact]
 	public void CameraFollowsTheCarAndSwitchesViews()
 	{
 		BuildLevel(5);
@@ -261,6 +309,24 @@ public class DriveTests : LevelTest
 		cam.BackCam();
 		Assert.Equal(0, GameConstants.camCounter);
 		Assert.Equal(Cars.allCamPos.normal, car.GetComponent<Cars>().currentCamPos);
+	}
+
+	[Fact]
+	public void BackCamAfterTheReverseViewRestoresTheSavedSideOrFarView()
+	{
+		BuildLevel(5);
+		cam.StartCam();
+		Host.Run(2.1f);
+		cam.BackCam();
+		cam.NormalCam();
+		cam.BackCam();
+		Assert.True(cam.isSideCam);
+		cam.BackCam();
+		cam.NormalCam();
+		cam.BackCam();
+		Host.Frame();
+		Assert.Equal(2, GameConstants.camCounter);
+		Assert.Equal(3f, cam.height);
 	}
 
 	[Fact]
