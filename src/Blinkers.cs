@@ -34,9 +34,10 @@ public class Blinkers : MonoBehaviour
             otherBlinker.StopBlinker();
             otherBlinker.blinkerOn = false;
 
-            blinkerOn = false;
+            blinkerOn = true;
 
-            // Automatic shut-off; a manual stop does not cancel this pending call.
+            // Automatic shut-off, restarted by each turn-on; a manual stop does not cancel it.
+            CancelInvoke("StopBlinker");
             Invoke("StopBlinker", 7f);
             if (myType == BlinkerType.Right)
             {
@@ -56,7 +57,7 @@ public class Blinkers : MonoBehaviour
         {
             myChild.SetActive(false);
 
-            blinkerOn = true;
+            blinkerOn = false;
             if (myType == BlinkerType.Right)
             {
                 car.StartRightBlinker(false);

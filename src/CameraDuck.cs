@@ -50,8 +50,9 @@ public class CameraDuck : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Runs alongside Start on first enable, so the normal lerps can start twice.
-		StartCoroutine(OnStart());
+		// On first enable Start has not set cam yet and starts the lerps itself.
+		if (cam != null)
+			StartCoroutine(OnStart());
 	}
 	
 	IEnumerator OnTriggerEnter(Collider c)

@@ -176,6 +176,7 @@ public class CarCameras : MonoBehaviour
         {
             currentCarType = CarType.CAR;
         }
+        isBigVehicle = currentCarType != CarType.CAR;
 
         isBackCam = true;
 		distance = 6f; // middle
@@ -335,6 +336,7 @@ public class CarCameras : MonoBehaviour
         {
             currentCarType = CarType.CAR;
         }
+        isBigVehicle = currentCarType != CarType.CAR;
 
 
     }
@@ -392,6 +394,8 @@ public class CarCameras : MonoBehaviour
 						isBackCam = true;
 				}
 		}
+		if (target == null)
+			return;
 
 
         // calculate the current rotation angles
@@ -662,7 +666,8 @@ public class CarCameras : MonoBehaviour
 
     public void RotateCamAround()
 	{
-		transform.LookAt(target);
+		if (Time.timeSinceLevelLoad <= 2)
+			transform.LookAt(target);
 
 		// Past 5 s the camera keeps looking at the target and drifts toward newpos; between 2 and
 		// 5 s it turns smoothly toward the target instead.

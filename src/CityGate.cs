@@ -39,8 +39,7 @@ public class CityGate : MonoBehaviour
             }
             else
             {
-                // Int range excludes the maximum, so this always picks the first text.
-                msg1 = texts[Random.Range(0, 1)];
+                msg1 = texts[Random.Range(0, texts.Length)];
                 msg2 = "Careful! You’re down to last life.";
             }
         }

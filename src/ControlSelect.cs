@@ -41,13 +41,12 @@ public class ControlSelect : MonoBehaviour
     {
         RHC.interactable = false;
         LHC.interactable = true;
-        // Unlike SelectLHC, the right-hand choice is only saved when a GameManager exists.
+        PlayerPrefs.SetInt("drive",2);
+        PlayerPrefs.Save();
         if (GameManager.gameManager != null)
         {
             GameManager.gameManager.currentDrive = GameManager.allDrives.RIGHT_HAND;
             UIManager.ui.UpdateDrive();
-            PlayerPrefs.SetInt("drive",2);
-            PlayerPrefs.Save();
             print(PlayerPrefs.GetInt("drive"));
         }
     }

@@ -23,8 +23,8 @@ public class DisplayPointer : MonoBehaviour {
 	{
 		pointingArrows.SetActive(true);
 		_object = obj;
-		// Each call starts another five-second timer, and an earlier one can hide the arrows
-		// early.
+		// Each call restarts the five-second timer.
+		StopCoroutine("directToward");
 		StartCoroutine("directToward");
 
 	}

@@ -30,8 +30,7 @@ public class DoubleLine : MonoBehaviour
             }
             else
             {
-                // Always the first text, since the int range excludes 1.
-                msg1 = texts[Random.Range(0, 1)];
+                msg1 = texts[Random.Range(0, texts.Length)];
                 msg2 = "Double line crossed!";
             }
         }

@@ -33,7 +33,7 @@ public class MinSpeedLimit : MonoBehaviour
             }
             else
             {
-                msg1 = texts[Random.Range(0, 1)];
+                msg1 = texts[Random.Range(0, texts.Length)];
                 msg2 = "Careful! You’re down to last life.";
             }
         }

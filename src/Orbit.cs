@@ -52,7 +52,7 @@ public class Orbit : MonoBehaviour
 
 			transform.rotation = rotation;
 			transform.position = position;
-			float rotationX = transform.rotation.x;
+			float rotationX = transform.eulerAngles.x;
 
 			if (Input.GetMouseButton(1))
 			{
