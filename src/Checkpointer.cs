@@ -19,7 +19,7 @@ public class Checkpointer : MonoBehaviour
          
         int i = 0;
         // GetComponentsInChildren includes this transform itself at index 0, so child checkpoints
-        // start at index 1 and a name of "0" points at child 1.
+        // start at index 1 and the checkpoint named "0" is cp[1].
         Transform[] allChildren = gameObject.GetComponentsInChildren<Transform>();
         foreach (Transform child in allChildren)
         {
@@ -49,7 +49,8 @@ public class Checkpointer : MonoBehaviour
     }
     public void SetLast(int last)
     {
-        lookAtIndex = last + 1;
+        // Checkpoints are named by their index among the children, so the next one is cp[last + 2].
+        lookAtIndex = last + 2;
         if (arrow == null)
             return;
         if (lookAtIndex < cp.Length)

@@ -67,7 +67,7 @@ public class SceneComponentTests : GameTest
 		GameObject[] cps = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
-			cps[i] = Child(root, (i + 1).ToString()); // named by its index in the Checkpointer's list (0 is the root)
+			cps[i] = Child(root, i.ToString()); // named by its index among the children
 			cps[i].transform.position = at[i];
 			cps[i].AddComponent<BoxCollider>();
 			cps[i].AddComponent<CheckpointCollision>();
@@ -125,7 +125,7 @@ public class SceneComponentTests : GameTest
 	{
 		GameObject root = Make("Checkpoints", false);
 		root.AddComponent<Checkpointer>();
-		Child(root, "1").AddComponent<CheckpointCollision>();
+		Child(root, "0").AddComponent<CheckpointCollision>();
 		root.SetActive(true);
 		Host.Run(1);
 		root.transform.GetChild(0).SendMessage("OnTriggerEnter", Other("Car"));
