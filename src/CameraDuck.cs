@@ -23,6 +23,8 @@ public class CameraDuck : MonoBehaviour
 	float normPitch;
 
 	bool canChangeCam = true;
+
+	IEnumerator heightLerp, pitchLerp;
 	
 	public void Start()
 	{
@@ -68,12 +70,11 @@ public class CameraDuck : MonoBehaviour
 				canChangeCam=false;
 				// Distance snaps; only height and pitch are eased.
 				cam.distance = duckDistance;
-				// Stopping by name does not stop coroutines started with an IEnumerator, so old
-				// lerps may keep running.
-				StopCoroutine("LerpHeight");
-				StopCoroutine("LerpPitch");
-				StartCoroutine(LerpHeight(cam.height, duckHeight));
-				StartCoroutine(LerpPitch(cam.pitchAngle, duckPitch));
+				// The running lerps are stopped by their routine, so they do not fight the new ones.
+				if (heightLerp != null) StopCoroutine(heightLerp);
+				if (pitchLerp != null) StopCoroutine(pitchLerp);
+				StartCoroutine(heightLerp = LerpHeight(cam.height, duckHeight));
+				StartCoroutine(pitchLerp = LerpPitch(cam.pitchAngle, duckPitch));
 				
 				yield return new WaitForSeconds(1.5f);
 				
@@ -92,10 +93,10 @@ public class CameraDuck : MonoBehaviour
 			if(obstructors <1)
 			{
 				cam.distance = normDistance;
-				StopCoroutine("LerpHeight");
-				StopCoroutine("LerpPitch");
-				StartCoroutine(LerpHeight(cam.height, normHeight));
-				StartCoroutine(LerpPitch(cam.pitchAngle, normPitch));
+				if (heightLerp != null) StopCoroutine(heightLerp);
+				if (pitchLerp != null) StopCoroutine(pitchLerp);
+				StartCoroutine(heightLerp = LerpHeight(cam.height, normHeight));
+				StartCoroutine(pitchLerp = LerpPitch(cam.pitchAngle, normPitch));
 			}
 		}
 	}

@@ -37,13 +37,14 @@ public class Compass : MonoBehaviour
         // the compass up for far targets.
         Vector3 newPos = new Vector3(parking.position.x, parking.position.y + _distance/10, parking.position.z);
 
+        Quaternion lastRotation = transform.rotation;
         transform.LookAt(newPos);
         Vector3 targetToLookAt = parking.position;
         // Levels the target to the compass height so the slerp turns only in yaw.
         targetToLookAt.y = transform.position.y;
         Quaternion targetRotation = Quaternion.LookRotation(targetToLookAt - transform.position);
         // Eases toward the target at a rate of 5 per second, scaled by frame time.
-        transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, 5 * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp(lastRotation, targetRotation, 5 * Time.deltaTime);
         transform.localEulerAngles = new Vector3(0, transform.localEulerAngles.y, 0);
         // The screen pointer rotates by the negated yaw to mirror the 3D compass in UI space.
         DetectCity.instance.pointer.localEulerAngles = new Vector3(0, 0, -transform.localEulerAngles.y);

@@ -219,7 +219,7 @@ public class CustomPlayerController : MonoBehaviour
                 // Warnings only show until Level5 has been reached.
                 if(PlayerPrefs.GetInt("Level5",0)<1)
                 {
-                    if (GameManager.gameManager.currentDamage == 3 || GameManager.gameManager.maxDamage == 4)
+                    if (GameManager.gameManager.currentDamage == 3 && GameManager.gameManager.maxDamage == 4)
                     {
                         UIManager.ui.ShowNotificationPanel(msg1, false);
                     }

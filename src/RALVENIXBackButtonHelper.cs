@@ -56,8 +56,8 @@ public class RALVENIXBackButtonHelper : MonoBehaviour
 					NiobiumStudios.DailyRewardsInterface.instance.CloseDailyRewards();	
 				}
 				else{
+				Store._store.BackButton();
 				RALVENIXGameConstants.isStoreLoaded = false;
-				SceneManager.UnloadScene ("Store");
 				}
 			}
 			else if(RALVENIXGameConstants.DailyRewardOpen)
