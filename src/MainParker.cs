@@ -108,7 +108,7 @@ public class MainParker : MonoBehaviour
         if (GameObject.Find("Game Manager"))
         {
             // gm stays null when no "Game Manager" exists, and AIwin would then fail.
-            gm = (GameObject.Find("Game Manager") as GameObject).GetComponent<GameManager>();
+            gm = GameObject.Find("Game Manager").GetComponent<GameManager>();
         }
         else { Debug.LogError("Main Parker cannot find the Game Manager."); }
     }
