@@ -60,11 +60,11 @@ public class ParkCheck : MonoBehaviour
 					CoinsManager.instance.EnableText();
                     // Relies on the CoinTimer living on the fifth child (index 4) of the coin
                     // point; reordering children breaks the lookup.
-                    GameObject temp = transform.parent.GetChild(4).gameObject;
-                    GameManager.gameManager.currentParkingspot = temp.GetComponent<CoinTimer>().nextPoint;
-                    temp.GetComponent<CoinTimer>().istimerStart = false;
-                    temp.GetComponent<CoinTimer>().timer = 0;
-                    temp.GetComponent<CoinTimer>().nextPoint.SetActive(true);
+                    GameObject timerObject = transform.parent.GetChild(4).gameObject;
+                    GameManager.gameManager.currentParkingspot = timerObject.GetComponent<CoinTimer>().nextPoint;
+                    timerObject.GetComponent<CoinTimer>().istimerStart = false;
+                    timerObject.GetComponent<CoinTimer>().timer = 0;
+                    timerObject.GetComponent<CoinTimer>().nextPoint.SetActive(true);
                     transform.parent.gameObject.SetActive(false);
                 }
             }
@@ -289,7 +289,7 @@ public class ParkCheck : MonoBehaviour
             }
 
             
-            else if (RALVENIXGameConstants.gameModePF == 0)
+            else if (RALVENIXGameConstants.gameModePF == GameModePF.LEVEL)
             {
                 UIManager.ui.timeTextBG.SetActive(false);
                 if (transform.parent.name.Contains("Letter"))
