@@ -703,13 +703,13 @@ public class CarCameras : MonoBehaviour
 	/// One wrap of 360 is applied before clamping, so inputs beyond ±720 stay out of range until
 	/// the clamp.
 	/// </summary>
-	static float ClampAngle (float yawAngle, float min, float max)
+	static float ClampAngle (float angle, float min, float max)
 	{
-		if (yawAngle < -360)
-			yawAngle += 360;
-		if (yawAngle > 360)
-			yawAngle -= 360;
-		return Mathf.Clamp (yawAngle, min, max);
+		if (angle < -360)
+			angle += 360;
+		if (angle > 360)
+			angle -= 360;
+		return Mathf.Clamp (angle, min, max);
 	}
 
 	/// <summary>
@@ -795,12 +795,12 @@ public class CarCameras : MonoBehaviour
 				else if (curPos == CameraPoses.reverse)
 				{
 
-					GameObject cp = GameObject.Find("Front view");
+					GameObject frontView = GameObject.Find("Front view");
 					// Parents the camera to the object named "Front view"; that object must exist
 					// in the scene.
-					transform.parent = cp.transform;
-					transform.position = cp.transform.position;
-					transform.localRotation = cp.transform.localRotation;
+					transform.parent = frontView.transform;
+					transform.position = frontView.transform.position;
+					transform.localRotation = frontView.transform.localRotation;
 					curPos = CameraPoses.front;
 
 				}
