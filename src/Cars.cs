@@ -175,23 +175,23 @@ public class Cars : MonoBehaviour
     }
 
     /// <summary>
-    /// Paints the body (and the doors) with material num of myMaterials, in their colour slots, and
+    /// Paints the body (and the doors) with material colorIndex of myMaterials, in their colour slots, and
     /// stores the choice.
     /// </summary>
-    public void SwitchColor(int num)
+    public void SwitchColor(int colorIndex)
     {
-        Paint(body, myMaterialNumInOrder, num);
-        Paint(leftDoor, leftDoorMaterilNum, num);
-        Paint(rightDoor, rightDoorMaterialNum, num);
-        currentColor = num;
+        Paint(body, myMaterialNumInOrder, colorIndex);
+        Paint(leftDoor, leftDoorMaterilNum, colorIndex);
+        Paint(rightDoor, rightDoorMaterialNum, colorIndex);
+        currentColor = colorIndex;
     }
 
-    void Paint(Renderer part, int slot, int num)
+    void Paint(Renderer part, int slot, int colorIndex)
     {
         if (part == null)
             return;
         Material[] materials = part.materials;
-        materials[slot] = myMaterials[num];
+        materials[slot] = myMaterials[colorIndex];
         part.materials = materials;
     }
 
