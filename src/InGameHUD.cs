@@ -102,15 +102,15 @@ public class InGameHUD : MonoBehaviour {
 		set{PlayerPrefsX.SetBool("tutorialCompleted",value);PlayerPrefs.Save();}
 	}
 
-	public void SelectControl(int num)
+	public void SelectControl(int drive)
 	{
-		PlayerPrefs.SetInt ("drive", num);
+		PlayerPrefs.SetInt ("drive", drive);
 		if (UIManager.ui != null)
 						UIManager.ui.UpdateDrive ();
 
 				// Only 2 flips the controls; any other value clears the flip. The analytics call
 				// reports 1 as "RHD" and anything else as "LHD".
-				if (num == 2)
+				if (drive == 2)
 						RALVENIXGameConstants.ControlsFlipped = true; else
 						RALVENIXGameConstants.ControlsFlipped = false;
 	}
