@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class TutorialCamePointCheck : MonoBehaviour
 {
-    private Rigidbody r;
+    private Rigidbody carRigidbody;
 
     public GameObject CheckPoint, compassArrow;
 	public Transform mainCam, camPosToFix;
@@ -24,8 +24,8 @@ public class TutorialCamePointCheck : MonoBehaviour
     {
         if (c.gameObject.tag == "Car")
         {
-  			if(r==null)
-				r = c.gameObject.GetComponentInParent<Rigidbody>();
+  			if(carRigidbody==null)
+				carRigidbody = c.gameObject.GetComponentInParent<Rigidbody>();
 			carControl = c.gameObject.GetComponentInParent<VehicleControl>();
 			Camera.main.GetComponent<CarCameras>().enabled = false;
 			UIManager.ui.onScreenUIPanel.SetActive (false);
