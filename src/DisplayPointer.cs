@@ -4,7 +4,7 @@ using System.Collections;
 public class DisplayPointer : MonoBehaviour {
 
 	public GameObject pointingArrows;
-	Transform _object;
+	Transform target;
 	bool lookat;
 	void Start () 
 	{
@@ -15,14 +15,14 @@ public class DisplayPointer : MonoBehaviour {
 	void Update () 
 	{
 		// Looks at the object only during the five-second window.
-		if(_object!=null && lookat)
-		this.transform.LookAt(_object.transform.position);
+		if(target!=null && lookat)
+		this.transform.LookAt(target.transform.position);
 	}
 
 	public void EnablePointer(Transform obj)
 	{
 		pointingArrows.SetActive(true);
-		_object = obj;
+		target = obj;
 		// Each call restarts the five-second timer.
 		StopCoroutine("directToward");
 		StartCoroutine("directToward");
