@@ -11,7 +11,7 @@ public class GarageButtons : MonoBehaviour {
 	public Image carImage;
 	[HideInInspector]
 	public GameObject SpawnerBlip;
-	Texture2D NewCarSprite;
+	Texture2D newCarTexture;
 
 
 	void Start () {
@@ -19,17 +19,13 @@ public class GarageButtons : MonoBehaviour {
 		// "1" to "5".
 		carImage.sprite=GetSpriteFromResources(UnityEngine.Random.Range(1,6).ToString());
 
-		Color purpleColor = new Color();
-
-		purpleColor = Color.white;
-		
-		Button tempBtn = GetComponent<Button> ();
+		Button button = GetComponent<Button> ();
 
 		// ColorBlock is a struct, so the edited copy must be assigned back for the white pressed
 		// colour to apply.
-		ColorBlock parentColors = tempBtn.colors;
+		ColorBlock parentColors = button.colors;
 		parentColors.pressedColor = Color.white;
-		tempBtn.colors = parentColors;
+		button.colors = parentColors;
 
 
 		// The parent gets the same colours, so it also stays white when pressed; a Button must
@@ -43,7 +39,7 @@ public class GarageButtons : MonoBehaviour {
 			SpawnerBlip.GetComponent<RectTransform>().localScale=new Vector2(0.4125f,0.4125f);
 			SpawnerBlip.AddComponent<RawImage>();
 			GetSpriteFromResources();
-			SpawnerBlip.GetComponent<RawImage>().texture=NewCarSprite;
+			SpawnerBlip.GetComponent<RawImage>().texture=newCarTexture;
 		}
 		else if(!GameConstants.ShowNewxCarBlip)
 		{
@@ -72,7 +68,7 @@ public class GarageButtons : MonoBehaviour {
 				SpawnerBlip.GetComponent<RectTransform>().localScale=new Vector2(0.4125f,0.4125f);
 				SpawnerBlip.AddComponent<RawImage>();
 				GetSpriteFromResources();
-				SpawnerBlip.GetComponent<RawImage>().texture=NewCarSprite;
+				SpawnerBlip.GetComponent<RawImage>().texture=newCarTexture;
 			}
 		}
 		else if(!GameConstants.ShowNewxCarBlip)
@@ -84,15 +80,14 @@ public class GarageButtons : MonoBehaviour {
 
 	void GetSpriteFromResources()
 	{
-		NewCarSprite =Resources.Load("exclamationMark") as Texture2D;
+		newCarTexture =Resources.Load("exclamationMark") as Texture2D;
 	}
 
 	Sprite GetSpriteFromResources(string name)
 	{
-		Texture2D tempT = Resources.Load(name) as Texture2D;
-		// tempT is dereferenced, so a name with no texture under Resources throws here.
-		Sprite tempSprite=Sprite.Create(tempT,new Rect(0,0,tempT.width,tempT.height),new Vector2(tempT.width/2,tempT.height/2),100f);
-		return tempSprite;
+		Texture2D texture = Resources.Load(name) as Texture2D;
+		// texture is dereferenced, so a name with no texture under Resources throws here.
+		return Sprite.Create(texture,new Rect(0,0,texture.width,texture.height),new Vector2(texture.width/2,texture.height/2),100f);
 	}
 	void Update () 
 	{
