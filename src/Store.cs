@@ -364,9 +364,8 @@ public class Store : MonoBehaviour
     Sprite GetSpriteFromResources(string name)
     {
         Texture2D tex = Resources.Load(name) as Texture2D;
-        Sprite sprite = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height),
+        return Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height),
                                             new Vector2(tex.width / 2, tex.height / 2), 100f);
-        return sprite;
     }
     public void GarageBtn()
     {
