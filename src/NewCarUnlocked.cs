@@ -273,11 +273,11 @@ public class NewCarUnlocked : MonoBehaviour
             // Physics is removed from the old car before the new one appears at its position.
             Destroy(destroyable.GetComponent<Rigidbody>());
             // Prefab name must match blipCarName under Resources/CarsPrefab.
-            GameObject new_car = ((GameObject)Instantiate(Resources.Load("CarsPrefab/" + RALVENIXGameConstants.blipCarName), destroyable.transform.position, destroyable.transform.rotation));
+            GameObject newCar = (GameObject)Instantiate(Resources.Load("CarsPrefab/" + RALVENIXGameConstants.blipCarName), destroyable.transform.position, destroyable.transform.rotation);
 
             GAHelper.LogEvent("Select Car " + RALVENIXGameConstants.blipCarName + " : " + RALVENIXGameConstants.Last_Current_Index, "Source", "Drive Now Popup");
 
-            GameManager.gameManager.temp = new_car;
+            GameManager.gameManager.temp = newCar;
             Destroy(destroyable);
             GameManager.gameManager.temp.transform.parent = GameManager.gameManager.carsContainer.gameObject.transform;
             // Raised 0.55 units so the new car does not start inside the ground.
