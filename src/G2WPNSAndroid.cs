@@ -53,7 +53,7 @@ public class G2WPNSAndroid : MonoBehaviour
 	
 	void onNotificationReceived( System.Collections.Generic.Dictionary<string,object> jsonDict )
 	{
-		Debug.Log("JSONDict: "+((object)jsonDict).ToString());
+		Debug.Log("JSONDict: "+jsonDict.ToString());
 		
 		int badgeno = int.Parse(jsonDict["badge"].ToString());
 		
