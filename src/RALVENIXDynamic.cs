@@ -442,9 +442,7 @@ public class RALVENIXDynamic : MonoBehaviour
 
 				// This region is part of the extras section and runs only when extras is present.
 				int tempinterScreenCarPrice = RALVENIXGameConstants.InterimScreenCarPriceRange;
-				bool isInterimScreenCarPriceRange = int.TryParse(extras["interimscreencarpricerange"].ToString().Trim(), out tempinterScreenCarPrice);
-
-				if(isInterimScreenCarPriceRange)
+				if(int.TryParse(extras["interimscreencarpricerange"].ToString().Trim(), out tempinterScreenCarPrice))
 				{
 					RALVENIXGameConstants.InterimScreenCarPriceRange =  tempinterScreenCarPrice;
 				}
