@@ -2811,13 +2811,13 @@ public class BaseGarage : MonoBehaviour
             FindObjectOfType<Cars>().myMaterials[4].color = SliderVal;
             FindObjectOfType<Cars>().SwitchColor(4);
             // Save Method Defined
-            string tempCarName = FindObjectOfType<Cars>().carName;
+            string carName = FindObjectOfType<Cars>().carName;
             // The chosen index and the three channels are stored per car name, so the custom
             // colour can be rebuilt for that car later.
             PlayerPrefs.SetInt("CurrentColorOf_" + FindObjectOfType<Cars>().carName, 4);
-            PlayerPrefs.SetFloat("ColorCodeOf5thMat_red_" + tempCarName, SliderVal.r);
-            PlayerPrefs.SetFloat("ColorCodeOf5thMat_green_" + tempCarName, SliderVal.g);
-            PlayerPrefs.SetFloat("ColorCodeOf5thMat_blue_" + tempCarName, SliderVal.b);
+            PlayerPrefs.SetFloat("ColorCodeOf5thMat_red_" + carName, SliderVal.r);
+            PlayerPrefs.SetFloat("ColorCodeOf5thMat_green_" + carName, SliderVal.g);
+            PlayerPrefs.SetFloat("ColorCodeOf5thMat_blue_" + carName, SliderVal.b);
             PlayerPrefs.Save();
         }
     }
