@@ -796,14 +796,12 @@ public class GameOver : MonoBehaviour
 
     private Sprite GetSpriteFromResources(string name)
     {
-        Texture2D tmptex;
+        Texture2D texture;
 
-        // The asset must exist in Resources and be a Texture2D. Otherwise tmptex is null and
+        // The asset must exist in Resources and be a Texture2D. Otherwise texture is null and
         // Sprite.Create fails.
-        tmptex = Resources.Load(name) as Texture2D;
-        Sprite sprite;
-        sprite = Sprite.Create(tmptex, new Rect(0, 0, tmptex.width, tmptex.height), new Vector2(tmptex.width / 2, tmptex.height / 2), 100);
-        return sprite;
+        texture = Resources.Load(name) as Texture2D;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(texture.width / 2, texture.height / 2), 100);
     }
 
     public void FeedbackButton()
@@ -973,11 +971,10 @@ public class GameOver : MonoBehaviour
         SceneManager.LoadScene("Loading", LoadSceneMode.Additive);
         RALVENIXGameConstants.gameModePF = GameModePF.FREE_DRIVE;
         RALVENIXGameConstants.gameState = GameStates.GAME_PLAY;
-        string levelNo = "FreeDriveCity2";
-        StartCoroutine(StartSceneCoFreeRoam(levelNo));
+        StartCoroutine(StartSceneCoFreeRoam("FreeDriveCity2"));
     }
 
-    IEnumerator StartSceneCoFreeRoam(string levelno)
+    IEnumerator StartSceneCoFreeRoam(string levelScene)
     {
 
 
@@ -995,11 +992,11 @@ public class GameOver : MonoBehaviour
         {
             SceneManager.LoadScene("roadsigns_New");
         }
-        SceneManager.LoadScene(levelno, LoadSceneMode.Additive);
+        SceneManager.LoadScene(levelScene, LoadSceneMode.Additive);
         SceneManager.LoadScene("HUD", LoadSceneMode.Additive);
     }
 
-    IEnumerator StartSceneCo(string levelno)
+    IEnumerator StartSceneCo(string levelScene)
     {
 
         int tempRandomLevel = UnityEngine.Random.Range(0, 2);
@@ -1008,7 +1005,7 @@ public class GameOver : MonoBehaviour
 
         // Blueprints driving always uses the new road scene, then adds the level and HUD on top.
         SceneManager.LoadScene("roadsigns_New");
-        SceneManager.LoadScene(levelno, LoadSceneMode.Additive);
+        SceneManager.LoadScene(levelScene, LoadSceneMode.Additive);
         SceneManager.LoadScene("HUD", LoadSceneMode.Additive);
     }
 
@@ -1017,7 +1014,6 @@ public class GameOver : MonoBehaviour
         SceneManager.LoadScene("Loading", LoadSceneMode.Additive);
         RALVENIXGameConstants.gameModePF = GameModePF.BLUEPRINTS_DRIVING;
         RALVENIXGameConstants.gameState = GameStates.GAME_PLAY;
-        string levelNo = "FreeDriveCity1";
-        StartCoroutine(StartSceneCo(levelNo));
+        StartCoroutine(StartSceneCo("FreeDriveCity1"));
     }
 }
