@@ -79,7 +79,7 @@ public class Pause : MonoBehaviour
         // Sensitivity is stored per car, keyed by "sensitivity" plus the current car name, with 1
         // as default. The float is truncated, so 2.7 becomes 2.
         RALVENIXGameConstants.tiltSensitivity = (int)PlayerPrefs.GetFloat("sensitivity" + PlayerPrefs.GetString("CurrentCar"), 1);
-        sensitivitySlider.GetComponent<Slider>().value = (float)RALVENIXGameConstants.tiltSensitivity;
+        sensitivitySlider.GetComponent<Slider>().value = RALVENIXGameConstants.tiltSensitivity;
 
 
         // A stored "drive" of 1 shows the left-hand choice as available and the right-hand one as
@@ -111,7 +111,7 @@ public class Pause : MonoBehaviour
     {
         RALVENIXGameConstants.tiltSensitivity = (int)sensitivitySlider
             .GetComponent<Slider>().value;
-        PlayerPrefs.SetFloat("sensitivity" + PlayerPrefs.GetString("CurrentCar"), (float)RALVENIXGameConstants.tiltSensitivity);
+        PlayerPrefs.SetFloat("sensitivity" + PlayerPrefs.GetString("CurrentCar"), RALVENIXGameConstants.tiltSensitivity);
         PlayerPrefs.Save();
 
     }
@@ -120,9 +120,9 @@ public class Pause : MonoBehaviour
     /// 1 means the left-hand option, anything else the right-hand one. Button states mirror those
     /// set in Awake for the same value.
     /// </summary>
-    public void SelectControl(int num)
+    public void SelectControl(int driveSide)
     {
-        if (num == 1)
+        if (driveSide == 1)
         {
             lhcSelectBtn.SetActive(true);
             lhcSelectedBtn.SetActive(false);
@@ -138,8 +138,8 @@ public class Pause : MonoBehaviour
         }
 
 
-        GAHelper.LogEvent("Select GPlay Controls", "Pause Screen", (num == 1) ? "LHD" : "RHD", 1);
-        PlayerPrefs.SetInt("drive", num);
+        GAHelper.LogEvent("Select GPlay Controls", "Pause Screen", (driveSide == 1) ? "LHD" : "RHD", 1);
+        PlayerPrefs.SetInt("drive", driveSide);
 
         if (UIManager.ui != null)
         {
@@ -147,7 +147,7 @@ public class Pause : MonoBehaviour
         }
         // Only 2 flips controls; any value other than 1 or 2 shows the right-hand buttons without
         // flipping.
-        if (num == 2)
+        if (driveSide == 2)
         {
             RALVENIXGameConstants.ControlsFlipped = true;
         }
@@ -376,12 +376,12 @@ public class Pause : MonoBehaviour
     /// Loading "roadsigns_New" non-additively replaces every open scene, including this one and the
     /// loading overlay; the city and HUD are then added on top.
     /// </summary>
-    IEnumerator StartSceneCo(string levelno)
+    IEnumerator StartSceneCo(string levelScene)
     {
         int tempRandomLevel = UnityEngine.Random.Range(0, 1);
         yield return new WaitForSeconds(0.1f);
         SceneManager.LoadScene("roadsigns_New");
-        SceneManager.LoadScene(levelno, LoadSceneMode.Additive);
+        SceneManager.LoadScene(levelScene, LoadSceneMode.Additive);
         SceneManager.LoadScene("HUD", LoadSceneMode.Additive);
     }
 
@@ -389,7 +389,7 @@ public class Pause : MonoBehaviour
     /// The base scene follows LastRoamCity. If it is neither "old" nor "new", no base scene is
     /// loaded and the city and HUD are added to the current scenes.
     /// </summary>
-    IEnumerator StartSceneCoFreeRoam(string levelno)
+    IEnumerator StartSceneCoFreeRoam(string levelScene)
     {
         yield return new WaitForSeconds(0.1f);
         if (RALVENIXGameConstants.LastRoamCity == "old")
@@ -400,7 +400,7 @@ public class Pause : MonoBehaviour
         {
             SceneManager.LoadScene("roadsigns_New");
         }
-        SceneManager.LoadScene(levelno, LoadSceneMode.Additive);
+        SceneManager.LoadScene(levelScene, LoadSceneMode.Additive);
         SceneManager.LoadScene("HUD", LoadSceneMode.Additive);
 
     }
@@ -513,11 +513,10 @@ public class Pause : MonoBehaviour
     private Sprite GetSpriteFromResources(string name)
     {
         Texture2D texture = Resources.Load(name) as Texture2D;
-        Sprite sprite = Sprite.Create(texture, new Rect(0, 0,
+        return Sprite.Create(texture, new Rect(0, 0,
                            texture.width, texture.height),
                            new Vector2(texture.width / 2, texture.height / 2),
                            100);
-        return sprite;
     }
     /// <summary>
     /// Stores the volume then pushes it to every active ControlSFX; inactive objects are not found.
@@ -525,12 +524,12 @@ public class Pause : MonoBehaviour
     public void UpdateSFX()
     {
         RALVENIXGameConstants.sfx = sfxSlider.value;
-        ControlSFX[] controlSFXA = GameObject.FindObjectsOfType(typeof(ControlSFX)) as ControlSFX[];
-        if (controlSFXA.Length > 0)
+        ControlSFX[] sfxControls = GameObject.FindObjectsOfType(typeof(ControlSFX)) as ControlSFX[];
+        if (sfxControls.Length > 0)
         {
-            for (int i = 0; i < controlSFXA.Length; i++)
+            for (int i = 0; i < sfxControls.Length; i++)
             {
-                controlSFXA[i].UpdateVolume();
+                sfxControls[i].UpdateVolume();
             }
         }
 
@@ -542,12 +541,12 @@ public class Pause : MonoBehaviour
     {
         RALVENIXGameConstants.music = musicSlider.value;
         {
-            ControlMusic[] controlSFXA = GameObject.FindObjectsOfType(typeof(ControlMusic)) as ControlMusic[];
-            if (controlSFXA.Length > 0)
+            ControlMusic[] musicControls = GameObject.FindObjectsOfType(typeof(ControlMusic)) as ControlMusic[];
+            if (musicControls.Length > 0)
             {
-                for (int i = 0; i < controlSFXA.Length; i++)
+                for (int i = 0; i < musicControls.Length; i++)
                 {
-                    controlSFXA[i].UpdateVolume();
+                    musicControls[i].UpdateVolume();
                 }
             }
         }
