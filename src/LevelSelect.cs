@@ -17,7 +17,7 @@ public class LevelSelect : MonoBehaviour	{
 	public Image unlockedCarImage;
 	public Sprite[] carImages;
 
-	private string tempLevelNo;
+	private string lastUnlockedLevelScene;
 	public GameObject noInternetPopup;
 	public Text noInternetText;
 	public RectTransform levelSelectContainer;
@@ -48,7 +48,7 @@ public class LevelSelect : MonoBehaviour	{
 		Time.timeScale = 1;
 
 		lastUnlockedLevel = int.Parse(RALVENIXGameConstants.lastUnlockedLevel);
-		tempLevelNo = "Level_1_" + lastUnlockedLevel;
+		lastUnlockedLevelScene = "Level_1_" + lastUnlockedLevel;
 		if(lastUnlockedLevel <= 10)
 		{
 			RALVENIXGameConstants.LevelSelectSlideCount = 0;
@@ -183,9 +183,8 @@ public class LevelSelect : MonoBehaviour	{
 	}
 	private Sprite GetSpriteFromResources (string name)
 	{
-		Texture2D _tex = Resources.Load (name) as Texture2D;
-		Sprite _sprite = Sprite.Create (_tex, new Rect (0, 0, _tex.width, _tex.height), new Vector2 (0.5f, 0.5f), 100.0f);
-		return _sprite;
+		Texture2D texture = Resources.Load (name) as Texture2D;
+		return Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f), 100.0f);
 	}
 
 	// Update is called once per frame
@@ -205,11 +204,11 @@ public class LevelSelect : MonoBehaviour	{
 	{
 		System.GC.Collect ();	
 		Regex pattern = new Regex ("(?<Alpha_1>[a-zA-Z_]*)(?<Numeric_1>[0-9]*)(?<Alpha_2>[a-zA-Z_]*)(?<Numeric_2>[0-9]*)");	
-		Match pagExpand = pattern.Match (levelName);	
-		string Alpha_1 = pagExpand.Groups ["Alpha_1"].Value;	
-		string Numeric_1 = pagExpand.Groups ["Numeric_1"].Value;	
-		string Alpha_2 = pagExpand.Groups ["Alpha_2"].Value;	
-		string Numeric_2 = pagExpand.Groups ["Numeric_2"].Value;
+		Match match = pattern.Match (levelName);	
+		string Alpha_1 = match.Groups ["Alpha_1"].Value;	
+		string Numeric_1 = match.Groups ["Numeric_1"].Value;	
+		string Alpha_2 = match.Groups ["Alpha_2"].Value;	
+		string Numeric_2 = match.Groups ["Numeric_2"].Value;
 
 		RALVENIXGameConstants.startLevelNo = Convert.ToInt32 (Numeric_2);
 
@@ -241,11 +240,11 @@ public class LevelSelect : MonoBehaviour	{
 	{
 	}
 
-	IEnumerator StartSceneCo (string levelno)
+	IEnumerator StartSceneCo (string levelScene)
 	{
-		int tempRandomLevel = UnityEngine.Random.Range (0, 1);
+		int randomBackdrop = UnityEngine.Random.Range (0, 1);
 		yield return new WaitForSeconds (0.1f);
-		if (tempRandomLevel == 0) {
+		if (randomBackdrop == 0) {
 			SceneManager.LoadSceneAsync ("roadsigns");
 
 		} else {
@@ -253,7 +252,7 @@ public class LevelSelect : MonoBehaviour	{
 
 		}
 
-		SceneManager.LoadScene (levelno, LoadSceneMode.Additive);
+		SceneManager.LoadScene (levelScene, LoadSceneMode.Additive);
 	}
 	
 	private void ChooseLicenseTestCityScene (int lvlNum)
@@ -285,7 +284,7 @@ public class LevelSelect : MonoBehaviour	{
 	{
 		SceneManager.LoadScene ("Loading",LoadSceneMode.Additive);
 		RALVENIXGameConstants.gameState = GameStates.GAME_PLAY;
-		StartCoroutine ("StartSceneCo", tempLevelNo);
+		StartCoroutine ("StartSceneCo", lastUnlockedLevelScene);
 	}
 
 	public void OpenStore ()
