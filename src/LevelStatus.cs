@@ -21,9 +21,9 @@ public class LevelStatus:MonoBehaviour {
 	{
 		instance = this;
 		Regex pattern = new Regex("(?<Alpha>[a-zA-Z_]*)(?<Numeric>[0-9]*)");
-		Match pagExpand = pattern.Match(gameObject.name);
-		string Alpha = pagExpand.Groups["Alpha"].Value;
-		string Numeric = pagExpand.Groups["Numeric"].Value;
+		Match match = pattern.Match(gameObject.name);
+		string Alpha = match.Groups["Alpha"].Value;
+		string Numeric = match.Groups["Numeric"].Value;
 		LockImg = transform.Find("lock").gameObject;
 
 		stars = ScoreManager.GetStarsFor(Convert.ToInt16(Numeric));
