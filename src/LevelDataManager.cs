@@ -39,8 +39,8 @@ public class LevelDataManager : MonoBehaviour {
 	/// </summary>
 	public void RestartLevel(int levelNum)
 	{
-		int tempRandomLevel = UnityEngine.Random.Range (0, 1);
-		if (tempRandomLevel == 0) 
+		int randomBackdrop = UnityEngine.Random.Range (0, 1);
+		if (randomBackdrop == 0) 
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("roadsigns"); 
 		else
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("roadsigns_dusk");
@@ -52,8 +52,8 @@ public class LevelDataManager : MonoBehaviour {
 	}
 	public void RestartFreeDrive()
 	{
-		int tempRandomLevel = UnityEngine.Random.Range (0, 1);
-		if (tempRandomLevel == 0) 
+		int randomBackdrop = UnityEngine.Random.Range (0, 1);
+		if (randomBackdrop == 0) 
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("roadsigns"); 
 		else
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("roadsigns_dusk");
@@ -65,9 +65,9 @@ public class LevelDataManager : MonoBehaviour {
 	/// additive Loading scene show before the single-mode load replaces it.
 	/// </summary>
 	IEnumerator StartSceneCo(string levelno){
-		int tempRandomLevel = UnityEngine.Random.Range (0, 1);
+		int randomBackdrop = UnityEngine.Random.Range (0, 1);
 		yield return new WaitForSeconds (0.1f);
-		if (tempRandomLevel == 0) 
+		if (randomBackdrop == 0) 
 						UnityEngine.SceneManagement.SceneManager.LoadScene ("roadsigns"); 
 				else
 						UnityEngine.SceneManagement.SceneManager.LoadScene ("roadsigns_dusk");
@@ -120,8 +120,8 @@ public class LevelDataManager : MonoBehaviour {
 		else 
 		{
 			// Integer Range(0, 2) gives 0 or 1, an even chance of day or dusk backdrop.
-			int tempRandomLevel = UnityEngine.Random.Range (0, 2);
-			if (tempRandomLevel == 0) 
+			int randomBackdrop = UnityEngine.Random.Range (0, 2);
+			if (randomBackdrop == 0) 
 				StartCoroutine (StartLevelDelayed (level, "roadsigns"));
 			else
 				StartCoroutine (StartLevelDelayed (level, "roadsigns_dusk"));
@@ -130,10 +130,10 @@ public class LevelDataManager : MonoBehaviour {
 		}
 	}
 
-	IEnumerator StartLevelDelayed(int level, string  _scenarios)
+	IEnumerator StartLevelDelayed(int level, string  backdropScene)
 	{
 		yield return new WaitForSeconds (0.01f);
-		Application.LoadLevelAsync (_scenarios);
+		Application.LoadLevelAsync (backdropScene);
 		// Here the level is added by build index, not by the "Level_1_" name used in the other
 		// loaders.
 		Application.LoadLevelAdditive (level);
