@@ -26,7 +26,7 @@ public class InGameIntro : MonoBehaviour {
         // Each slot a is filled from Resources "Characters/character_(a+1)", so slot 0 holds
         // character_1; the array length in the Inspector sets how many are loaded.
         for (int a = 0; a < characterImages.Length; a++) {
-            characterImages[a] = Instantiate (Resources.Load<Sprite> ("Characters/character_" + (a + 1))) as Sprite;
+            characterImages[a] = Instantiate (Resources.Load<Sprite> ("Characters/character_" + (a + 1)));
         }
     }
     // Start is called before the first frame update
@@ -104,7 +104,7 @@ public class InGameIntro : MonoBehaviour {
             Camera.main.GetComponent<CarCameras> ().StartCam ();
             gameObject.SetActive (false);
             // The HUD scene is added on top only outside BLUEPRINTS_DRIVING mode.
-            if (RALVENIXGameConstants.gameModePF != global::GameModePF.BLUEPRINTS_DRIVING) {
+            if (RALVENIXGameConstants.gameModePF != GameModePF.BLUEPRINTS_DRIVING) {
                 SceneManager.LoadScene ("HUD", LoadSceneMode.Additive);
             }
         }
