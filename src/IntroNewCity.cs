@@ -84,13 +84,13 @@ public class IntroNewCity : MonoBehaviour {
 	/// Waits one second, then reveals and animates the letter and marks it shown so later loads
 	/// skip the animation.
 	/// </summary>
-	IEnumerator ChangeLetter(int num)
+	IEnumerator ChangeLetter(int letterIndex)
 	{
 		yield return new WaitForSeconds (1f);
-		lettersText[num].text=RALVENIXGameConstants.lettersArray[num];
-		lettersText[num].transform.parent.GetComponent<Image>().sprite=collectedLetterImage;
-		lettersText[num].transform.parent.GetComponent<Animator>().enabled=true;
-		PlayerPrefs.SetString(RALVENIXGameConstants.lettersArray[num]+""+num,"yes");
+		lettersText[letterIndex].text=RALVENIXGameConstants.lettersArray[letterIndex];
+		lettersText[letterIndex].transform.parent.GetComponent<Image>().sprite=collectedLetterImage;
+		lettersText[letterIndex].transform.parent.GetComponent<Animator>().enabled=true;
+		PlayerPrefs.SetString(RALVENIXGameConstants.lettersArray[letterIndex]+""+letterIndex,"yes");
 		print("animation ayindi");
 	}
 }
