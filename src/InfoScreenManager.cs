@@ -465,13 +465,13 @@ public class InfoScreenManager : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		SceneManager.UnloadScene ("InfoScreen");
 	}
-	IEnumerator BluePrintOnAnim(int num){
+	IEnumerator BluePrintOnAnim(int blueprintIndex){
 		// This is scaled time, so it assumes timeScale is still non-zero when the coroutine
 		// starts. Each blueprint newly seen this visit starts its own coroutine, so several can
 		// end together and set timeScale to 0 more than once.
 		yield return new WaitForSeconds(1f);
-		bluePrints [num].sprite = bluePrintOn;
-		bluePrints[num].gameObject.GetComponent<Animator>().enabled = true;
+		bluePrints [blueprintIndex].sprite = bluePrintOn;
+		bluePrints[blueprintIndex].gameObject.GetComponent<Animator>().enabled = true;
 		// Freezing time here means every later WaitForSeconds on this object also stops advancing.
 		// GotoInterimScreen restores timeScale to 1 before it leaves the screen.
 		Time.timeScale = 0f;
