@@ -117,9 +117,7 @@ public class LoadingTips : MonoBehaviour {
     {
         Texture2D spriteTexture = Resources.Load(name) as Texture2D;
         // Pivot is given in pixels at the texture centre with 100 pixels per unit.
-        Sprite s = Sprite.Create(spriteTexture, new Rect(0, 0, spriteTexture.width, spriteTexture.height), new Vector2(spriteTexture.width / 2, spriteTexture.height / 2), 100.0f);
-
-        return s;
+        return Sprite.Create(spriteTexture, new Rect(0, 0, spriteTexture.width, spriteTexture.height), new Vector2(spriteTexture.width / 2, spriteTexture.height / 2), 100.0f);
 
     }
    
