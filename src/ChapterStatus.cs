@@ -24,7 +24,7 @@ public class ChapterStatus : MonoBehaviour {
 
     public GameObject lockStar;
 
-    bool endcoroutine;
+    bool toastShowing;
     // Use this for initialization
     void Start ()
     {
@@ -74,7 +74,7 @@ public class ChapterStatus : MonoBehaviour {
 		if(PlayerPrefs.GetInt(playerprefs_name)!=1)
 		{
 			// The flag stops a second toast from starting while one is showing.
-			if(!endcoroutine)
+			if(!toastShowing)
 			{
 				StartCoroutine(showtoast(1));
 			}
@@ -86,11 +86,11 @@ public class ChapterStatus : MonoBehaviour {
 	{
 	
 		toast.SetActive(true);
-		endcoroutine = true;
+		toastShowing = true;
 		// Toast stays for the given seconds, 1 from toastedMsg.
 		yield  return new WaitForSeconds(time);
 		toast.SetActive(false);
-		endcoroutine = false;
+		toastShowing = false;
 		StopCoroutine("showtoast");
 	}
 
@@ -98,7 +98,7 @@ public class ChapterStatus : MonoBehaviour {
 	{
 		// Stops the running toast, so it cannot hide a toast shown after this one.
 		StopAllCoroutines();
-		endcoroutine = false;
+		toastShowing = false;
 		toast.SetActive(false);
 	}
 	
