@@ -120,9 +120,9 @@ public class Pause : MonoBehaviour
     /// 1 means the left-hand option, anything else the right-hand one. Button states mirror those
     /// set in Awake for the same value.
     /// </summary>
-    public void SelectControl(int driveSide)
+    public void SelectControl(int drive)
     {
-        if (driveSide == 1)
+        if (drive == 1)
         {
             lhcSelectBtn.SetActive(true);
             lhcSelectedBtn.SetActive(false);
@@ -138,8 +138,8 @@ public class Pause : MonoBehaviour
         }
 
 
-        GAHelper.LogEvent("Select GPlay Controls", "Pause Screen", (driveSide == 1) ? "LHD" : "RHD", 1);
-        PlayerPrefs.SetInt("drive", driveSide);
+        GAHelper.LogEvent("Select GPlay Controls", "Pause Screen", (drive == 1) ? "LHD" : "RHD", 1);
+        PlayerPrefs.SetInt("drive", drive);
 
         if (UIManager.ui != null)
         {
@@ -147,7 +147,7 @@ public class Pause : MonoBehaviour
         }
         // Only 2 flips controls; any value other than 1 or 2 shows the right-hand buttons without
         // flipping.
-        if (driveSide == 2)
+        if (drive == 2)
         {
             RALVENIXGameConstants.ControlsFlipped = true;
         }
